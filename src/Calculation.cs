@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+//小车一定能扫到房屋，但不一定知道财宝所在位置，所以要写个计算，找哪个最近
+//将能扫到的房屋转入Calculation，让他计算距离
+public class Calculation
+{
+
+    /// <summary>
+    /// Shared by every call to GetMinDistanceObject and not reset between calls.
+    /// </summary>
+    private static float MinDistanceSquare = Mathf.Infinity;//最短距离默认为无限大
+    private Calculation() { }
+    /// <summary>
+    /// 求距离 
+    /// </summary>
+    /// <param name="CanSeeList"></param>
+    /// <param name="Tagert"></param>
+    /// <returns></returns>
+    public static GameObject GetMinDistanceObject(List<GameObject> CanSeeList, Vector3 Tagert)
+    {
+        // If no entry beats MinDistanceSquare, the result is this new empty GameObject, never
+        // null.
+        GameObject MinDistanceGameObject = new GameObject();
+        foreach (GameObject Buildings in CanSeeList)
+        {
+            if (MinDistanceSquare > GetSquareDistance(Buildings.transform.position, Tagert))
+            {
+                MinDistanceSquare = GetSquareDistance(Buildings.transform.position, Tagert);
+                MinDistanceGameObject = Buildings;
+            }
+        }
+        return MinDistanceGameObject;
+    }
+    /// <summary>
+    /// 求平方和以便判断距离
+    /// </summary>
+    /// <param name="a"></param>
+    /// <param name="b"></param>
+    /// <returns></returns>
+    public static float GetSquareDistance(Vector3 a, Vector3 b)
+    {
+        // Squared distance avoids a square root. Comparing squares keeps the same ordering.
+        return (a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z);
+    }
+
+
+}

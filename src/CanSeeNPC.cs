@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Linq;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using DG.Tweening;
+using UnityEngine;
+
+public class CanSeeNPC : Conditional
+{
+    public SharedFloat viewDistance;
+    public LayerMask objectLayerMask;
+    public SharedTransform TagertNPC;
+    
+    private List<Collider> Colliders;
+    private GameObject _signGameObject;
+    private GameObject TempGameObject;
+    private float MinDistance;
+
+    public override TaskStatus OnUpdate()
+    {
+        // The query is rebuilt on every tick, covering everything within viewDistance on the given
+        // layers.
+        Colliders = Physics.OverlapSphere(this.transform.position, viewDistance.Value, objectLayerMask.value).ToList();
+        // Removes this NPC's own trigger collider so that it is not picked as its own target.
+        Colliders.Remove(transform.Find("NPC/FBX/EnterTrigger").GetComponent<Collider>());
+        if (GetNeerTagert() != null)
+        {
+            // GetNeerTagert runs twice here, and the second call compares against a MinDistance
+            // already lowered by the first.
+            TagertNPC.Value = GetNeerTagert().transform;
+        }
+
+        // A target found on an earlier tick keeps this conditional succeeding even when nothing is
+        // in range now.
+        if (TagertNPC.Value != null)
+        {
+            return TaskStatus.Success;
+        }
+        return TaskStatus.Failure;
+        
+    }
+    
+    private GameObject GetNeerTagert()
+    {
+        foreach (var collider in Colliders)
+        {
+            // Each collider overwrites TempGameObject, so the result depends only on the last
+            // collider checked.
+            TempGameObject = GetMinDistance(this.transform, collider.transform, collider.gameObject);
+        }
+        return TempGameObject;
+    }
+
+    public GameObject GetMinDistance(Transform PointA, Transform PointB, GameObject TempGameObject)
+    {
+        var squareDistance = GetSquareDistance(PointA.position, PointB.position);
+        // MinDistance is never reset and starts at zero, so a squared distance has to be below the
+        // stored value to count.
+        if (MinDistance > squareDistance)
+        {
+            MinDistance = squareDistance;
+            if (TempGameObject != null)
+            {
+                return TempGameObject;
+            }
+        }
+        return null;
+    }
+    
+    private float GetSquareDistance(Vector3 a, Vector3 b)
+    {
+        return (a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z);
+    }
+}

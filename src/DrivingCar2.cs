@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class DrivingCar2 : BaseDrivingCar
+{
+    public override int Score
+    {
+        get
+        {
+            // Points gained for swallowing this driving car.
+            return 2;
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class MaterialManager : MonoBehaviour
+{
+    [SerializeField]
+    private RenderTexture rt;
+    private readonly string TranparentMatSuffix = "TranparentBuilding";
+    private readonly string OverHoleMatSuffix = "OverHole";
+
+    [SerializeField]
+    private Dictionary<MatrialType, List<Material>> materials = new Dictionary<MatrialType, List<Material>>();
+
+    public int RenderTextureHedight
+    {
+        get
+        {
+            // Landscape screens get 256 pixels of height and portrait screens 512; the width
+            // follows the aspect ratio.
+            return Screen.width > Screen.height ? 256 : 512;
+        }
+    }
+    private string GetMatSuffix(MatrialType type)
+    {
+        string suffix = null;
+        switch (type)
+        {
+            case MatrialType.Transparent:
+                suffix = TranparentMatSuffix;
+                break;
+            case MatrialType.OverHole:
+                suffix = OverHoleMatSuffix;
+                break;
+        }
+        return suffix;
+    }
+    public RenderTexture RT
+    {
+        get
+        {
+            return rt;
+        }
+
+        private set
+        {
+            rt = value;
+        }
+    }
+
+    void Awake()
+    {
+        // Made in Awake so that RT exists before any over-hole material is loaded and bound to it.
+        RT = new RenderTexture((int)(AppConst.AspectRatio * RenderTextureHedight), RenderTextureHedight, 0, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Linear);
+    }
+
+    /// <summary>
+    /// Returns a cached variant whose name contains normalName, or loads "Materials/" plus the name
+    /// plus the suffix; the result is null on failure.
+    /// </summary>
+    public Material GetMaterialByNormal(MatrialType type, string normalName)
+    {
+        List<Material> list = null;
+        bool b = materials.TryGetValue(type, out list);
+        // Creates and stores an empty list the first time a type is requested.
+        if (!b || list == null)
+        {
+            list = new List<Material>();
+            materials[type] = list;
+        }
+        Material mat = null;
+        // This is substring matching, so one base name that contains another can pick up the wrong
+        // cached variant.
+        mat = list.Find(f =>
+        {
+            if (f.name.Contains(normalName)) return true;
+            return false;
+        });
+        if (mat == null)
+        {
+            //如果找不到那么加载一个，添加到字典上并返回。
+            mat = Resources.Load("Materials/" + normalName + GetMatSuffix(type)) as Material;
+            if (mat != null)
+            {
+                list.Add(mat);
+                if (type == MatrialType.OverHole)
+                {
+                    // Over-hole materials are clipped by the render texture, which is bound once
+                    // when they are loaded.
+                    mat.SetTexture("_ClipTex", AppManager.MaterialManager.RT);
+                }
+            }
+            else
+            {
+                //便于调试检查错误
+                Debug.LogError("[错误]：can not load  Material:" + normalName + GetMatSuffix(type));
+            }
+        }
+        return mat;
+    }
+    void OnDestroy()
+    {
+        if (RT != null)
+        {
+            // The render texture is created in code and is not freed automatically, so it is
+            // released here.
+            Destroy(RT);
+        }
+    }
+
+}
