@@ -1,0 +1,9 @@
+/// <summary>
+/// 滑动方向
+/// </summary>
+public enum SlidingType
+{
+    NullSilding,
+    LeftSilding,
+    RightSilding
+}
