@@ -52,14 +52,15 @@ public class AI : MonoBehaviour
 
 
     /// <summary>
-    /// The rival list is built once here, so NPCs added later are never considered; the player is
-    /// always the last entry.
+    /// The rival list is built once here, without this AI, so NPCs added later are never considered;
+    /// the player is always the last entry.
     /// </summary>
     public void Start()
     {
         ATtransforms = new List<Transform>();
         for (int i = 0; i < GameControl.Instance.model.NPC.Count;i++)
         {
+            if (GameControl.Instance.model.NPC[i] != GetComponent<GamePlayerRole>())
             ATtransforms.Add(GameControl.Instance.model.NPC[i].transform);
         }
         ATtransforms.Add(GameControl.Instance.model.Player.transform);

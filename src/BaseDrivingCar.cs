@@ -169,6 +169,20 @@ public abstract class BaseDrivingCar : Phagocytic
         }
     }
 
+    /// <summary>
+    /// A car that fell while in the hole is recycled like one at the end of its route.
+    /// </summary>
+    protected override void OnFall()
+    {
+        base.OnFall();
+        if (carState == CarState.Triggering)
+        {
+            carState = CarState.Driving;
+            gameObject.layer = OriginalLayer;
+            AppManager.SpawnManager.RecycleDrivingCar(this);
+        }
+    }
+
     protected override void OnHoleEnterTrigger(HoleEnterTrigger sender)
     {
         carState = CarState.Triggering;

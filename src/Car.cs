@@ -61,8 +61,19 @@ public class Car : MonoBehaviour
     }
 
     
+    void Start()
+    {
+        DateInit();
+        GetMinDistanceObject();
+        StartCoroutine(SafeDriving());
+    }
+
     void Update()
     {
+        if (IsMove && MinDistanceGameObject != null)
+        {
+            Move();
+        }
     }
     public IEnumerator SafeDriving()
     {
@@ -89,7 +100,7 @@ public class Car : MonoBehaviour
     {
         //小车的移动
         this.transform.LookAt(MinDistanceGameObject.transform);
-        this.transform.Translate(this.transform.forward * Time.deltaTime * Speed);
+        this.transform.Translate(this.transform.forward * Time.deltaTime * Speed, Space.World);
         // Arrival means within sqrt(2) ≈ 1.41 units. Only the first two DestroyCar points end the
         // trip.
         if (GetSquareDistance(this.transform.position, MinDistanceGameObject.transform.position) < 2f)
@@ -100,6 +111,15 @@ public class Car : MonoBehaviour
                 ObjectPool.Instance.Register(this.gameObject);
                 this.gameObject.SetActive(false);
                 Destroy(this);
+            }
+            else
+            {
+                //到达路点后驶向下一个路点
+                CarMap next = MinDistanceGameObject.GetComponent<CarMap>().RandomNextPoint();
+                if (next != null)
+                {
+                    MinDistanceGameObject = next.gameObject;
+                }
             }
         }
     }

@@ -29,6 +29,7 @@ public class GameEndState : GameState
     public override void EnterState()
     {
         //游戏结束界面显示，玩家与NPC隐藏，控制权消失
+        AppManager.GameState = AppConst.GameState.GameOver;
         GameControl.Instance.view.gameEndUI.Show();
         GameControl.Instance.model.Player.Hide();
         GameControl.Instance.model.HideAllNPC();

@@ -23,6 +23,7 @@ public class GameProgressState : GameState
 
     public override void EnterState()
     {
+        AppManager.GameState = AppConst.GameState.Playing;
         // Each mode start shows its UI, enables input, then dispatches its start event. GameModel
         // listens for EatChickenModeStart to add extra NPCs.
         switch (GameControl.Instance.model.gameType)

@@ -14,7 +14,13 @@ public class HoleExitTrigger : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Any collider leaving restores the panel layer, whatever layer it started on.
+        // Any collider leaving gets the panel layer; an object that leaves unswallowed then gets its
+        // own material and layer back.
         other.gameObject.layer = AppConst.Layer.PanleLayer;
+        Phagocytic ph = other.GetComponent<Phagocytic>();
+        if (ph != null)
+        {
+            ph.SetNormalHoleExitTrigger(this);
+        }
     }
 }

@@ -50,6 +50,7 @@ public class MaterialManager : MonoBehaviour
     void Awake()
     {
         // Made in Awake so that RT exists before any over-hole material is loaded and bound to it.
+        AppManager.MaterialManager = this;
         RT = new RenderTexture((int)(AppConst.AspectRatio * RenderTextureHedight), RenderTextureHedight, 0, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Linear);
     }
 

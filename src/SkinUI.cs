@@ -229,6 +229,7 @@ public class SkinUI : BaseUI, IDragHandler, IEndDragHandler, IBeginDragHandler
         // The choice is only committed here; swiping alone does not change
         // GameManager.Instance.Flog.
         GameManager.Instance.Flog = flog;
+        transform.parent.gameObject.SetActive(false);
     }
 
     public void CloseChooseColor()

@@ -218,6 +218,7 @@ namespace UnityEngine
             .Concat(Enumerable.Range(0, 20).Select(i => "Player" + i)).ToArray();
         public int value;
         public static int NameToLayer(string name) => Array.IndexOf(names, name);
+        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
     }
@@ -265,7 +266,7 @@ namespace UnityEngine
     {
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
-        class PrefabFile { public string name, tag; public string[] components; }
+        class PrefabFile { public string name, tag; public Dictionary<string, Newtonsoft.Json.Linq.JObject> components; }
 
         public static T Load<T>(string path) where T : Object => Load(path) as T;
         public static Object Load(string path)
@@ -287,8 +288,8 @@ namespace UnityEngine
                     GameObject go = new GameObject(p.name) { tag = p.tag ?? "Untagged" };
                     go.SetActive(false);
                     go.isPrefab = true;
-                    foreach (string c in p.components ?? new string[0])
-                        go.AddComponent(typeof(GameObject).Assembly.GetType(c, true));
+                    foreach (var c in p.components)
+                        Newtonsoft.Json.JsonConvert.PopulateObject(c.Value.ToString(), go.AddComponent(typeof(GameObject).Assembly.GetType(c.Key, true)));
                     result = go;
                     break;
                 default:
@@ -574,12 +575,17 @@ namespace UnityEngine
         public void Sleep() { sleeping = true; velocity = Vector3.zero; }
         public void WakeUp() => sleeping = false;
         public bool IsSleeping() => sleeping;
-        /// <summary>Awake bodies under gravity fall; there is no ground, only what the triggers do.</summary>
+        /// <summary>
+        /// Awake bodies under gravity fall onto the city's ground at y = 0, which bodies on the holes'
+        /// layers (Player0..19) pass through, as the project's layer collision matrix sets.
+        /// </summary>
         internal void Integrate()
         {
             if (sleeping || isKinematic) return;
             if (useGravity) velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
-            transform.position += velocity * Time.deltaTime;
+            Vector3 p = transform.position + velocity * Time.deltaTime;
+            if (p.y < 0 && transform.position.y >= -0.01f && !LayerMask.LayerToName(gameObject.layer).StartsWith("Player")) { p.y = 0; velocity = Vector3.zero; }
+            transform.position = p;
         }
     }
 
@@ -649,6 +655,7 @@ namespace UnityEngine
             foreach (Collider c in Live.Where(c => !c.isTrigger))
             {
                 Bounds b = c.bounds;
+                if (b.min.x <= origin.x && origin.x <= b.max.x && b.min.y <= origin.y && origin.y <= b.max.y && b.min.z <= origin.z && origin.z <= b.max.z) continue;
                 float tmin = 0, tmax = maxDistance;
                 float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z }, lo = { b.min.x, b.min.y, b.min.z }, hi = { b.max.x, b.max.y, b.max.z };
                 for (int i = 0; i < 3 && tmin <= tmax; i++)
