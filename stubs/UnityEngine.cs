@@ -265,7 +265,7 @@ namespace UnityEngine
     public static class Resources
     {
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
-        static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         class PrefabFile { public string name, tag; public Dictionary<string, Newtonsoft.Json.Linq.JObject> components; }
 
         public static T Load<T>(string path) where T : Object => Load(path) as T;
@@ -718,6 +718,9 @@ namespace UnityEngine
         /// <summary>Forgets the whole scene and the clock, as loading an empty scene would.</summary>
         public static void Reset()
         {
+            toDestroy.AddRange(objects);
+            DestroyQueued();
+            Resources.cache.Clear();
             objects.Clear();
             toDestroy.Clear();
             touching.Clear();
@@ -801,14 +804,20 @@ namespace UnityEngine
                     if (m.coroutines.Contains(e) && !Step(e)) m.coroutines.Remove(e);
             AfterUpdate?.Invoke();
             foreach (Behaviour b in Running()) if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "LateUpdate");
-            foreach (Object o in toDestroy.ToList())
+            DestroyQueued();
+        }
+
+        static void DestroyQueued()
+        {
+            for (int i = 0; i < toDestroy.Count; i++)
             {
+                Object o = toDestroy[i];
                 if (o.destroyed) continue;
                 if (o is GameObject g)
                 {
                     g.SetActive(false);
                     foreach (Transform t in g.transform.children.ToList()) toDestroy.Add(t.gameObject);
-                    foreach (Component c in g.components) { Send(c, "OnDestroy"); c.destroyed = true; }
+                    foreach (Component c in g.components) { if (c.awoken) Send(c, "OnDestroy"); c.destroyed = true; }
                     g.transform.parent?.children.Remove(g.transform);
                     objects.Remove(g);
                 }
