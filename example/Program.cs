@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+
+/// <summary>Host: builds the scene, presses the mode button, drags the player and runs frames.</summary>
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string mode = args.Length > 0 ? args[0] : "single";
+        int seconds = args.Length > 1 ? int.Parse(args[1]) : 20;
+        if (mode != "single" && mode != "eatchicken" && mode != "time")
+        {
+            Console.WriteLine("usage: dotnet run --project example -- single|eatchicken|time [seconds]");
+            return 1;
+        }
+        UnityEngine.Debug.quiet = true;
+        GameModel model = Scene.Build(Math.Max(1, seconds - 5));
+        GameManager gm = GameManager.Instance;
+        Console.WriteLine("saved: Flog=" + gm.Flog + " HighestScore=" + gm.HighestScore + " PlayerSaveName=" + gm.PlayerSaveName + " PlayerMaxScore=" + PlayerPrefs.GetFloat("PlayerMaxScore"));
+        Engine.Frame(1 / 30f);
+        GameView view = GameControl.Instance.view;
+        view.startUI.SkinButton.onClick.Invoke();
+        Engine.Frame(1 / 30f);
+        SkinUI skin = view.startUI.PlyerSkin;
+        skin.OnBeginDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(600, 500) });
+        skin.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(500, 500) });
+        skin.OnEndDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(400, 500) });
+        skin.ChoosePlayerColor();
+        Console.WriteLine("skin: Flog=" + gm.Flog + " colour=" + model.Player.PlayerSkin.material.color);
+        (mode == "single" ? view.startUI.SingleButton : mode == "eatchicken" ? view.startUI.EatChickenButton : view.startUI.TimeButton).onClick.Invoke();
+        Console.WriteLine("FOV=" + Camera.main.fieldOfView);
+        int frames = seconds * 30;
+        for (int f = 1; f <= frames && AppManager.GameState == AppConst.GameState.Playing; f++)
+        {
+            Input.mouseHeld = f % 90 < 80;
+            Input.mouseReleased = f % 90 == 80;
+            Input.mousePosition = new Vector3(360, 640 - (f % 90) * 3, 0);
+            int level = model.Player.CurLevel;
+            Engine.Frame(1 / 30f);
+            if (model.Player.CurLevel != level) Console.WriteLine("level up: " + model.Player.CurLevel + " scale=" + model.Player.FBX.localScale.x);
+            if (f % 30 == 0)
+                Console.WriteLine("t=" + f / 30 + " state=" + GameControl.Instance.GetType().Name + " pos=" + model.Player.transform.position
+                    + " level=" + model.Player.CurLevel + " score=" + model.Player.Score + " exp=" + model.Player.Exp
+                    + " %=" + view.progressUI.singleScoreUI.Score.text + " " + view.progressUI.liveNPCText.text
+                    + " kills=" + model.Player.KillNumber + " countdown=" + view.progressUI.countDown.TimeText.text);
+        }
+        Console.WriteLine("result: " + (AppManager.GameState == AppConst.GameState.GameOver ? view.gameEndUI.ResultText.text : "score " + model.Player.Score + " " + view.progressUI.singleScoreUI.Score.text));
+        return 0;
+    }
+}
