@@ -39,7 +39,7 @@ public static class Program
             Engine.Frame(1 / 30f);
             if (model.Player.CurLevel != level) Console.WriteLine("level up: " + model.Player.CurLevel + " scale=" + model.Player.FBX.localScale.x);
             if (f % 30 == 0)
-                Console.WriteLine("t=" + f / 30 + " state=" + GameControl.Instance.GetType().Name + " pos=" + model.Player.transform.position
+                Console.WriteLine("t=" + f / 30 + " state=" + AppManager.GameState + " pos=" + model.Player.transform.position
                     + " level=" + model.Player.CurLevel + " score=" + model.Player.Score + " exp=" + model.Player.Exp
                     + " %=" + view.progressUI.singleScoreUI.Score.text + " " + view.progressUI.liveNPCText.text
                     + " kills=" + model.Player.KillNumber + " countdown=" + view.progressUI.countDown.TimeText.text);

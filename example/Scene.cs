@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -47,8 +46,9 @@ public static class Scene
         role.cricular = ring.AddComponent<Effect_Cricular>();
         GameObject enter = Make("EnterTrigger", role.FBX, Vector3.zero);
         Box(enter, Vector3.zero, new Vector3(1, 0.5f, 1), true);
-        enter.AddComponent<Rigidbody>().useGravity = false;
-        enter.GetComponent<Rigidbody>().isKinematic = true;
+        Rigidbody kinematic = enter.AddComponent<Rigidbody>();
+        kinematic.useGravity = false;
+        kinematic.isKinematic = true;
         enter.AddComponent<HoleEnterTrigger>().playerRole = role;
         Make("HoleCollider", role.FBX, Vector3.zero).layer = role.HoleColliderLayer;
         GameObject exit = Make("ExitTrigger", role.FBX, Vector3.zero);
@@ -168,9 +168,6 @@ public static class Scene
     static void City(Transform s)
     {
         GameObject spawn = Make("SpawnManager", s, Vector3.zero);
-        spawn.SetActive(false);
-        spawn.transform.SetParent(null);
-        var destroy = new List<CarMap>();
         for (int r = 1; r <= 2; r++)
         {
             GameObject create = Make("CreateCar " + r, spawn.transform, new Vector3(r == 1 ? -60 : 60, 0, -30));
@@ -189,8 +186,6 @@ public static class Scene
             BaseDrivingCar driving = r == 1 ? (BaseDrivingCar)car.AddComponent<DrivingCar2>() : car.AddComponent<DrivingCar3>();
             driving.Target = mid;
         }
-        spawn.transform.SetParent(s);
-        spawn.SetActive(true);
         for (int i = 0; i < 12; i++) Food<Prop1>(new Vector3(2 + i * 1.5f, 0, 0), 0.5f);
         Food<People1>(new Vector3(6, 0, 1), 0.4f, "People");
         Food<Tree1>(new Vector3(8, 0, -1), 0.5f);

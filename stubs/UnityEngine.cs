@@ -233,7 +233,7 @@ namespace UnityEngine
             get
             {
                 if (values == null)
-                    values = File.Exists(path) ? Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(path)) ?? new Dictionary<string, object>() : new Dictionary<string, object>();
+                    values = (File.Exists(path) ? Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(path)) : null) ?? new Dictionary<string, object>();
                 return values;
             }
         }
