@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>Host: builds the scene, presses the mode button, drags the player and runs frames.</summary>
@@ -29,6 +30,11 @@ public static class Program
         Console.WriteLine("skin: Flog=" + gm.Flog + " colour=" + model.Player.PlayerSkin.material.color);
         (mode == "single" ? view.startUI.SingleButton : mode == "eatchicken" ? view.startUI.EatChickenButton : view.startUI.TimeButton).onClick.Invoke();
         Console.WriteLine("FOV=" + Camera.main.fieldOfView);
+        var npcs = model.NPC.ToList();
+        Singleton<EventDispatcher>.Instance.AddEventListener(EventType.NPCDeath, npc => Console.WriteLine("NPC death: " + ((GamePlayerRole)npc).Name + " NPC kills=" + npcs.Sum(n => n.KillNumber)));
+        var states = npcs.ToDictionary(npc => npc, State);
+        var levels = npcs.ToDictionary(npc => npc, npc => npc.CurLevel);
+        var active = npcs.ToDictionary(npc => npc, npc => npc.gameObject.activeSelf);
         int frames = seconds * 30;
         for (int f = 1; f <= frames && AppManager.GameState == AppConst.GameState.Playing; f++)
         {
@@ -38,6 +44,14 @@ public static class Program
             int level = model.Player.CurLevel;
             Engine.Frame(1 / 30f);
             if (model.Player.CurLevel != level) Console.WriteLine("level up: " + model.Player.CurLevel + " scale=" + model.Player.FBX.localScale.x);
+            foreach (GamePlayerRole npc in npcs)
+            {
+                if (npc.gameObject.activeSelf != active[npc] && (active[npc] = npc.gameObject.activeSelf)) Console.WriteLine("NPC back: " + npc.Name + " pos=" + npc.transform.position);
+                if (npc.CurLevel != levels[npc]) Console.WriteLine("NPC level up: " + npc.Name + " " + (levels[npc] = npc.CurLevel));
+                if (npcs.IndexOf(npc) < 4 && State(npc) != states[npc]) Console.WriteLine("NPC state: " + npc.Name + " " + states[npc] + " -> " + (states[npc] = State(npc)) + " pos=" + npc.transform.position);
+            }
+            if (f % 150 == 0 && mode != "single")
+                Console.WriteLine("ranking: " + view.progressUI.rankingListUI.RankingText.text.Replace("\n", " | ") + "\nnames: " + view.progressUI.aINameUI.NameText.text);
             if (f % 30 == 0)
                 Console.WriteLine("t=" + f / 30 + " state=" + AppManager.GameState + " pos=" + model.Player.transform.position
                     + " level=" + model.Player.CurLevel + " score=" + model.Player.Score + " exp=" + model.Player.Exp
@@ -46,5 +60,13 @@ public static class Program
         }
         Console.WriteLine("result: " + (AppManager.GameState == AppConst.GameState.GameOver ? view.gameEndUI.ResultText.text : "score " + model.Player.Score + " " + view.progressUI.singleScoreUI.Score.text));
         return 0;
+    }
+
+    /// <summary>The current state of either AI system.</summary>
+    static string State(GamePlayerRole npc)
+    {
+        AI ai = npc.GetComponent<AI>();
+        object state = ai != null ? ai.fSM?.CurState : npc.GetComponent<NPCFSM>().currentState;
+        return state == null ? "-" : state.GetType().Name;
     }
 }

@@ -1,4 +1,7 @@
 using System.Reflection;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using BehaviorDesigner.Runtime.Tasks.Movement;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -36,7 +39,6 @@ public static class Scene
             body = Make("NPC", root.transform, Vector3.zero).transform;
         }
         GamePlayerRole role = root.AddComponent<GamePlayerRole>();
-        role.Name = name;
         role.HoleColliderLayer = LayerMask.NameToLayer("Player" + index);
         role.FBX = Make("FBX", body, Vector3.zero).transform;
         role.PlayerSkin = role.FBX.gameObject.AddComponent<MeshRenderer>();
@@ -60,9 +62,10 @@ public static class Scene
         return role;
     }
 
+    static Transform foods;
     static void Food<T>(Vector3 position, float size, string tag = "Untagged") where T : Phagocytic
     {
-        GameObject g = Make(typeof(T).Name, null, position);
+        GameObject g = Make(typeof(T).Name, foods, position);
         g.tag = tag;
         g.AddComponent<Rigidbody>();
         Box(g, new Vector3(0, 0.5f, 0), Vector3.one * size, false);
@@ -73,6 +76,7 @@ public static class Scene
 
     public static GameModel Build(int matchTime)
     {
+        foods = Make("Foods", null, Vector3.zero).transform;
         GameObject scene = Make("Scene", null, Vector3.zero);
         scene.SetActive(false);
         Transform s = scene.transform;
@@ -85,6 +89,7 @@ public static class Scene
         for (int i = 1; i < 20; i++)
         {
             GamePlayerRole npc = Hole("NPC" + i, s, new Vector3(Mathf.Cos(i) * 40, 0, Mathf.Sin(i) * 40), i, false);
+            for (int k = 1; k <= 6 && i % 2 == 1; k++) Food<Prop1>(npc.transform.position + new Vector3(k * 1.5f, 0, 1), 0.5f);
             if (i % 2 == 0) npc.gameObject.AddComponent<NPCFSM>();
             if (i % 2 == 0) npc.gameObject.AddComponent<AIController>();
             else OldAI(npc.gameObject);
@@ -203,6 +208,18 @@ public static class Scene
     {
         AI ai = npc.AddComponent<AI>();
         ai.ViewDistance = 15; ai.FellDistance = 10; ai.SeekDistance = 10; ai.DeathDistance = 1;
-        ai.behaviorTree = npc.AddComponent<BehaviorDesigner.Runtime.BehaviorTree>();
+        ai.behaviorTree = npc.AddComponent<BehaviorTree>();
+        SharedTransform rival = new SharedTransform(), food = new SharedTransform();
+        LayerMask holes = 1 << LayerMask.NameToLayer("Default"); // the holes' enter triggers
+        LayerMask panel = 1 << AppConst.Layer.PanleLayer;
+        CanSeeObject canSee = new CanSeeObject { objectLayerMask = panel, viewDistance = 15 };
+        ai.behaviorTree.rootTask = new Selector(
+            new Sequence(new CanSeeNPC { viewDistance = 15, objectLayerMask = holes, TagertNPC = rival },
+                new HigherThanLevel { NPC = rival, stateType = AIStateType.Fell }, new MyFlee { speed = 6, angularSpeed = 120, targetTransform = rival }),
+            new Sequence(new CanSeeNPC { viewDistance = 15, objectLayerMask = holes, TagertNPC = rival },
+                new HigherThanLevel { NPC = rival, stateType = AIStateType.Seek }, new MySeek { speed = 6, angularSpeed = 120, targetTransform = rival }),
+            new Sequence(new MyCanSeeGameObject { objectLayerMask = panel, TargetString = "Water", nearestTransform = food },
+                new HigherThanTarget { Target = food }, new IsHaveTargert { sharedTransform = food }, new MySeek { speed = 6, angularSpeed = 120, targetTransform = food }),
+            new Sequence(canSee, new SetSeeGameObject { canSee = canSee, g_GameObject = food }));
     }
 }

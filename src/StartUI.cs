@@ -32,6 +32,7 @@ public class StartUI : BaseUI
             GameManager.Instance.PlayerSaveName = model.GetName();
         }
         StaticManager.name = model.Player.Name = GameManager.Instance.PlayerSaveName;
+        model.names.Remove(model.Player.Name);
         GameControl.Instance.ChangeGameState(GameProgressState.Instance);
     }
 }
