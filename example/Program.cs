@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Object = UnityEngine.Object;
 using UnityEngine;
 
 /// <summary>Host: builds the scene, presses the mode button, drags the player and runs frames.</summary>
@@ -20,6 +21,8 @@ public static class Program
         Console.WriteLine("saved: Flog=" + gm.Flog + " HighestScore=" + gm.HighestScore + " PlayerSaveName=" + gm.PlayerSaveName + " PlayerMaxScore=" + PlayerPrefs.GetFloat("PlayerMaxScore"));
         Engine.Frame(1 / 30f);
         GameView view = GameControl.Instance.view;
+        Console.WriteLine("TEST: " + string.Join(" ", UnityEngine.Debug.logs.Where(l => l.Contains("4项"))));
+        Console.WriteLine("OverlapSphere: " + string.Join(" ", Object.FindObjectOfType<OverlapSphere>().gameObjects.Select(c => c.name)));
         view.startUI.SkinButton.onClick.Invoke();
         Engine.Frame(1 / 30f);
         SkinUI skin = view.startUI.PlyerSkin;
@@ -35,6 +38,9 @@ public static class Program
         var states = npcs.ToDictionary(npc => npc, State);
         var levels = npcs.ToDictionary(npc => npc, npc => npc.CurLevel);
         var active = npcs.ToDictionary(npc => npc, npc => npc.gameObject.activeSelf);
+        var cars = Object.FindObjectsOfType<BaseDrivingCar>().ToDictionary(car => car, car => car.transform.position);
+        var stopped = new System.Collections.Generic.HashSet<Car>();
+        var seeThrough = Object.FindObjectsOfType<BaseBuilding>().ToDictionary(b => b, b => false);
         int frames = seconds * 30;
         for (int f = 1; f <= frames && AppManager.GameState == AppConst.GameState.Playing; f++)
         {
@@ -50,6 +56,19 @@ public static class Program
                 if (npc.CurLevel != levels[npc]) Console.WriteLine("NPC level up: " + npc.Name + " " + (levels[npc] = npc.CurLevel));
                 if (npcs.IndexOf(npc) < 4 && State(npc) != states[npc]) Console.WriteLine("NPC state: " + npc.Name + " " + states[npc] + " -> " + (states[npc] = State(npc)) + " pos=" + npc.transform.position);
             }
+            foreach (BaseDrivingCar car in cars.Keys.ToList())
+            {
+                Vector3 pos = car.transform.position;
+                if ((pos - cars[car]).magnitude > 5) Console.WriteLine("driving car " + car.name + (pos.x >= 9999 ? " recycled" : " respawned at " + pos));
+                cars[car] = pos;
+            }
+            foreach (Car car in Object.FindObjectsOfType<Car>())
+                if (!car.IsMove && stopped.Add(car)) Console.WriteLine("pooled car stopped in the hole at " + car.transform.position);
+            foreach (BaseBuilding b in seeThrough.Keys.ToList())
+                if (b.IsTranparent != seeThrough[b]) Console.WriteLine("building " + b.name + ((seeThrough[b] = b.IsTranparent) ? " see-through: " : " normal again: ") + b.GetComponent<Renderer>().sharedMaterial.name + " player at " + model.Player.transform.position);
+            if (f % 150 == 0)
+                Console.WriteLine("crown: " + Object.FindObjectOfType<Crown>().transform.position + " up=" + (Object.FindObjectOfType<Crown>().transform.rotation * Vector3.up)
+                    + "\ncars: " + string.Join(" ", cars.Keys.Select(car => car.name + car.transform.position + car.carState)) + " pooled on road=" + Object.FindObjectsOfType<Car>().Length + " in pool=" + ObjectPool.Instance.gameObject_list.Count);
             if (f % 150 == 0 && mode != "single")
                 Console.WriteLine("ranking: " + view.progressUI.rankingListUI.RankingText.text.Replace("\n", " | ") + "\nnames: " + view.progressUI.aINameUI.NameText.text);
             if (f % 30 == 0)

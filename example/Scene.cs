@@ -191,6 +191,7 @@ public static class Scene
             BaseDrivingCar driving = r == 1 ? (BaseDrivingCar)car.AddComponent<DrivingCar2>() : car.AddComponent<DrivingCar3>();
             driving.Target = mid;
         }
+        spawn.AddComponent<SpawnManager>();
         for (int i = 0; i < 12; i++) Food<Prop1>(new Vector3(2 + i * 1.5f, 0, 0), 0.5f);
         Food<People1>(new Vector3(6, 0, 1), 0.4f, "People");
         Food<Tree1>(new Vector3(8, 0, -1), 0.5f);
