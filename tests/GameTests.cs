@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,13 +23,14 @@ public class GameTests
         return model;
     }
 
-    void Run(int frames, bool drag)
+    void Run(int frames, bool drag, System.Action each = null)
     {
         for (int f = 1; f <= frames && AppManager.GameState == AppConst.GameState.Playing; f++)
         {
             Input.mouseHeld = drag;
             Input.mousePosition = new Vector3(360, 640 - f, 0);
             Engine.Frame(1 / 30f);
+            each?.Invoke();
         }
         Input.mouseHeld = false;
     }
@@ -87,5 +90,91 @@ public class GameTests
         skin.ChoosePlayerColor();
         Assert.Equal(1, GameManager.Instance.Flog);
         Assert.False(skin.transform.parent.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void EatChickenNpcDeathsLowerTheLiveCountAndRaiseKills()
+    {
+        Start(1);
+        int deaths = 0;
+        Singleton<EventDispatcher>.Instance.AddEventListener(EventType.NPCDeath, npc => deaths++);
+        Run(300, false);
+        Assert.True(deaths > 0);
+        Assert.True(model.NPC.Sum(n => n.KillNumber) > 0);
+        Assert.Contains(model.NPC, n => !n.gameObject.activeSelf);
+        Assert.Equal("存活：" + (19 - deaths), GameControl.Instance.view.progressUI.liveNPCText.text);
+        Assert.Contains(model.NPC[0].Name, GameControl.Instance.view.progressUI.rankingListUI.RankingText.text);
+    }
+
+    [Fact]
+    public void TimeModeNpcComesBackAfterFourSeconds()
+    {
+        Start(2);
+        GamePlayerRole dead = null;
+        Singleton<EventDispatcher>.Instance.AddEventListener(EventType.NPCDeath, npc => dead = dead ?? (GamePlayerRole)npc);
+        Run(300, false, () => { if (dead != null) AppManager.GameState = AppConst.GameState.GameOver; });
+        Assert.False(dead.gameObject.activeSelf);
+        AppManager.GameState = AppConst.GameState.Playing;
+        Run(110, false);
+        Assert.False(dead.gameObject.activeSelf);
+        Run(20, false);
+        Assert.True(dead.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void NpcsOfBothAiSystemsChangeStateAndGrow()
+    {
+        Start(1);
+        var old = model.NPC.Where(n => n.GetComponent<AI>() != null).ToList();
+        GamePlayerRole fresh = model.NPC.First(n => n.GetComponent<AI>() == null);
+        var oldStates = new HashSet<object>();
+        var newStates = new HashSet<object>();
+        Vector3 start = fresh.transform.position;
+        Run(300, false, () => { old.ForEach(n => oldStates.Add(n.GetComponent<AI>().fSM?.CurState?.GetType())); newStates.Add(fresh.GetComponent<NPCFSM>().currentState?.GetType()); });
+        oldStates.Remove(null);
+        newStates.Remove(null);
+        Assert.True(oldStates.Count > 1);
+        Assert.True(newStates.Count > 1);
+        Assert.NotEqual(start, fresh.transform.position);
+        Assert.Contains(model.NPC, n => n.CurLevel > 1);
+    }
+
+    [Fact]
+    public void CityCarsRecycleAndStopAndBuildingsTurnSeeThrough()
+    {
+        Start(0);
+        var cars = Object.FindObjectsOfType<BaseDrivingCar>();
+        bool recycled = false, respawned = false, seeThrough = false;
+        Run(360, true, () =>
+        {
+            foreach (BaseDrivingCar car in cars)
+                if (car.transform.position.x >= 9999) recycled = true;
+                else if (recycled) respawned = true;
+            seeThrough |= Object.FindObjectsOfType<BaseBuilding>().Any(b => b.IsTranparent);
+        });
+        Assert.True(recycled && respawned);
+        Car pooled = Object.FindObjectOfType<Car>();
+        model.Player.transform.position = pooled.transform.position;
+        Run(5, false);
+        Assert.False(pooled.IsMove);
+        Assert.True(seeThrough);
+        Assert.DoesNotContain(Object.FindObjectsOfType<BaseBuilding>(), b => b.IsTranparent && b.GetComponent<Renderer>().sharedMaterial.name.Contains("Tranparent") == false);
+    }
+
+    [Fact]
+    public void SavedValuesAndSmallScriptsSurviveARestart()
+    {
+        Start(0);
+        Assert.Contains(Debug.logs, l => l.Contains("前4项的和为：7"));
+        Assert.Equal(60, Camera.main.fieldOfView);
+        Vector3 crown = Object.FindObjectOfType<Crown>().transform.position;
+        Run(200, true);
+        Assert.NotEqual(crown, Object.FindObjectOfType<Crown>().transform.position);
+        int best = GameManager.Instance.HighestScore;
+        float percent = PlayerPrefs.GetFloat("PlayerMaxScore");
+        PlayerPrefs.Reload();
+        Assert.True(best > 0 && percent > 0);
+        Assert.Equal(best, GameManager.Instance.HighestScore);
+        Assert.Equal(percent, PlayerPrefs.GetFloat("PlayerMaxScore"));
     }
 }
