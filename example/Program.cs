@@ -49,7 +49,8 @@ public static class Program
             Input.mousePosition = new Vector3(360, 640 - (f % 90) * 3, 0);
             int level = model.Player.CurLevel;
             Engine.Frame(1 / 30f);
-            if (model.Player.CurLevel != level) Console.WriteLine("level up: " + model.Player.CurLevel + " scale=" + model.Player.FBX.localScale.x);
+            if (model.Player.CurLevel != level) Console.WriteLine("level up: " + model.Player.CurLevel + " scale=" + model.Player.FBX.localScale.x + " speed=" + InputEvent.Instance.PlayerSpeed
+                + " popup=" + GameObject.Find("ImageLevelUp").activeSelf + " " + GameObject.Find("ImageLevelUp").GetComponent<UnityEngine.UI.Image>().color);
             foreach (GamePlayerRole npc in npcs)
             {
                 if (npc.gameObject.activeSelf != active[npc] && (active[npc] = npc.gameObject.activeSelf)) Console.WriteLine("NPC back: " + npc.Name + " pos=" + npc.transform.position);
@@ -75,8 +76,10 @@ public static class Program
                 Console.WriteLine("t=" + f / 30 + " state=" + AppManager.GameState + " pos=" + model.Player.transform.position
                     + " level=" + model.Player.CurLevel + " score=" + model.Player.Score + " exp=" + model.Player.Exp
                     + " %=" + view.progressUI.singleScoreUI.Score.text + " " + view.progressUI.liveNPCText.text
-                    + " kills=" + model.Player.KillNumber + " countdown=" + view.progressUI.countDown.TimeText.text);
+                    + " kills=" + model.Player.KillNumber + " countdown=" + view.progressUI.countDown.TimeText.text
+                    + " camera offset=" + (Camera.main.transform.position - model.Player.transform.position));
         }
+        Console.WriteLine("too big, still standing: " + string.Join(" ", Object.FindObjectsOfType<Phagocytic>().Where(p => p.Level > model.Player.CurLevel && p.gameObject.activeInHierarchy).Select(p => p.name + " level " + p.Level)));
         Console.WriteLine("result: " + (AppManager.GameState == AppConst.GameState.GameOver ? view.gameEndUI.ResultText.text : "score " + model.Player.Score + " " + view.progressUI.singleScoreUI.Score.text));
         return 0;
     }
