@@ -177,4 +177,32 @@ public class GameTests
         Assert.Equal(best, GameManager.Instance.HighestScore);
         Assert.Equal(percent, PlayerPrefs.GetFloat("PlayerMaxScore"));
     }
+
+    [Fact]
+    public void PlayerSwallowedByABiggerNpcLosesEatChickenAndRevivesInTimeMode()
+    {
+        foreach (int button in new[] { 1, 2 })
+        {
+            Start(button);
+            Run(1, false);
+            GamePlayerRole killer = model.NPC[1];
+            killer.CurLevel = 5;
+            killer.transform.position = model.Player.transform.position;
+            Run(3, false);
+            Assert.True(model.Player.IsDeath);
+            Assert.Equal(killer.Name, StaticManager.NameOfKillPlayer);
+            if (button == 1)
+            {
+                Assert.Equal(AppConst.GameState.GameOver, AppManager.GameState);
+                Assert.Contains(killer.Name, GameControl.Instance.view.gameEndUI.ResultText.text);
+                continue;
+            }
+            Assert.False(model.Player.gameObject.activeSelf);
+            Assert.True(GameControl.Instance.view.progressUI.deathCountDownUI.gameObject.activeSelf);
+            killer.transform.position = new Vector3(-90, 0, -90);
+            Run(100, false);
+            Assert.False(model.Player.IsDeath);
+            Assert.True(model.Player.gameObject.activeSelf);
+        }
+    }
 }
