@@ -65,6 +65,11 @@ public class GameTests
         Run(400, false);
         Assert.Equal(AppConst.GameState.GameOver, AppManager.GameState);
         Assert.Contains("积分", GameControl.Instance.view.gameEndUI.ResultText.text);
+        GameControl.Instance.view.gameEndUI.BackButton.onClick.Invoke();
+        Assert.True(GameControl.Instance.view.startUI.gameObject.activeSelf);
+        Assert.False(GameControl.Instance.view.gameEndUI.gameObject.activeSelf);
+        GameControl.Instance.view.startUI.SingleButton.onClick.Invoke();
+        Assert.Equal(AppConst.GameState.Playing, AppManager.GameState);
     }
 
     [Fact]
