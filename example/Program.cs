@@ -9,8 +9,8 @@ public static class Program
     public static int Main(string[] args)
     {
         string mode = args.Length > 0 ? args[0] : "single";
-        int seconds = args.Length > 1 ? int.Parse(args[1]) : 20;
-        if (mode != "single" && mode != "eatchicken" && mode != "time")
+        int seconds = 20;
+        if (mode != "single" && mode != "eatchicken" && mode != "time" || args.Length > 1 && !int.TryParse(args[1], out seconds))
         {
             Console.WriteLine("usage: dotnet run --project example -- single|eatchicken|time [seconds]");
             return 1;
@@ -41,6 +41,8 @@ public static class Program
         var cars = Object.FindObjectsOfType<BaseDrivingCar>().ToDictionary(car => car, car => car.transform.position);
         var stopped = new System.Collections.Generic.HashSet<Car>();
         var seeThrough = Object.FindObjectsOfType<BaseBuilding>().ToDictionary(b => b, b => false);
+        GameObject popup = Object.FindObjectOfType<LevelUp>().transform.Find("ImageLevelUp").gameObject;
+        Crown crown = Object.FindObjectOfType<Crown>();
         int frames = seconds * 30;
         for (int f = 1; f <= frames && AppManager.GameState == AppConst.GameState.Playing; f++)
         {
@@ -50,7 +52,7 @@ public static class Program
             int level = model.Player.CurLevel;
             Engine.Frame(1 / 30f);
             if (model.Player.CurLevel != level) Console.WriteLine("level up: " + model.Player.CurLevel + " scale=" + model.Player.FBX.localScale.x + " speed=" + InputEvent.Instance.PlayerSpeed
-                + " popup=" + GameObject.Find("ImageLevelUp").activeSelf + " " + GameObject.Find("ImageLevelUp").GetComponent<UnityEngine.UI.Image>().color);
+                + " popup=" + popup.activeSelf + " " + popup.GetComponent<UnityEngine.UI.Image>().color);
             foreach (GamePlayerRole npc in npcs)
             {
                 if (npc.gameObject.activeSelf != active[npc] && (active[npc] = npc.gameObject.activeSelf)) Console.WriteLine("NPC back: " + npc.Name + " pos=" + npc.transform.position);
@@ -68,7 +70,7 @@ public static class Program
             foreach (BaseBuilding b in seeThrough.Keys.ToList())
                 if (b.IsTranparent != seeThrough[b]) Console.WriteLine("building " + b.name + ((seeThrough[b] = b.IsTranparent) ? " see-through: " : " normal again: ") + b.GetComponent<Renderer>().sharedMaterial.name + " player at " + model.Player.transform.position);
             if (f % 150 == 0)
-                Console.WriteLine("crown: " + Object.FindObjectOfType<Crown>().transform.position + " up=" + (Object.FindObjectOfType<Crown>().transform.rotation * Vector3.up)
+                Console.WriteLine("crown: " + crown.transform.position + " up=" + (crown.transform.rotation * Vector3.up)
                     + "\ncars: " + string.Join(" ", cars.Keys.Select(car => car.name + car.transform.position + car.carState)) + " pooled on road=" + Object.FindObjectsOfType<Car>().Length + " in pool=" + ObjectPool.Instance.gameObject_list.Count);
             if (f % 150 == 0 && mode != "single")
                 Console.WriteLine("ranking: " + view.progressUI.rankingListUI.RankingText.text.Replace("\n", " | ") + "\nnames: " + view.progressUI.aINameUI.NameText.text);

@@ -117,9 +117,8 @@ public class GameTests
         Start(2);
         GamePlayerRole dead = null;
         Singleton<EventDispatcher>.Instance.AddEventListener(EventType.NPCDeath, npc => dead = dead ?? (GamePlayerRole)npc);
-        Run(300, false, () => { if (dead != null) AppManager.GameState = AppConst.GameState.GameOver; });
+        for (int f = 0; f < 300 && dead == null; f++) Run(1, false);
         Assert.False(dead.gameObject.activeSelf);
-        AppManager.GameState = AppConst.GameState.Playing;
         Run(110, false);
         Assert.False(dead.gameObject.activeSelf);
         Run(20, false);
