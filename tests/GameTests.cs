@@ -148,13 +148,14 @@ public class GameTests
     {
         Start(0);
         var cars = Object.FindObjectsOfType<BaseDrivingCar>();
+        var buildings = Object.FindObjectsOfType<BaseBuilding>();
         bool recycled = false, respawned = false, seeThrough = false;
         Run(360, true, () =>
         {
             foreach (BaseDrivingCar car in cars)
                 if (car.transform.position.x >= 9999) recycled = true;
                 else if (recycled) respawned = true;
-            seeThrough |= Object.FindObjectsOfType<BaseBuilding>().Any(b => b.IsTranparent);
+            seeThrough |= buildings.Any(b => b.IsTranparent);
         });
         Assert.True(recycled && respawned);
         Car pooled = Object.FindObjectOfType<Car>();
