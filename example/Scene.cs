@@ -47,6 +47,7 @@ public static class Scene
         ring.AddComponent<MeshRenderer>().sharedMaterial = new Material("Cricular");
         role.cricular = ring.AddComponent<Effect_Cricular>();
         GameObject enter = Make("EnterTrigger", role.FBX, Vector3.zero);
+        enter.layer = LayerMask.NameToLayer("Ignore Raycast");
         Box(enter, Vector3.zero, new Vector3(1, 0.5f, 1), true);
         Rigidbody kinematic = enter.AddComponent<Rigidbody>();
         kinematic.useGravity = false;
@@ -211,7 +212,7 @@ public static class Scene
         ai.ViewDistance = 15; ai.FellDistance = 10; ai.SeekDistance = 10; ai.DeathDistance = 1;
         ai.behaviorTree = npc.AddComponent<BehaviorTree>();
         SharedTransform rival = new SharedTransform(), food = new SharedTransform();
-        LayerMask holes = 1 << LayerMask.NameToLayer("Default"); // the holes' enter triggers
+        LayerMask holes = 1 << LayerMask.NameToLayer("Ignore Raycast"); // the holes' enter triggers
         LayerMask panel = 1 << AppConst.Layer.PanleLayer;
         CanSeeObject canSee = new CanSeeObject { objectLayerMask = panel, viewDistance = 15 };
         ai.behaviorTree.rootTask = new Selector(

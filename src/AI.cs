@@ -125,8 +125,9 @@ public class AI : MonoBehaviour
             // The int overload excludes the upper bound, so RandCD is 2 to 7 whole seconds.
             RandCD = Random.Range(2,8);//追踪/XX追踪完之后进行正常活动，活动的CD时间触发
 
-            // MinDistanceAIDate is not reset before the scan, so a rival only wins if it is closer
-            // than the previous nearest; if none is, the old index is kept.
+            // MinDistanceAIDate is reset before the scan, so the nearest live rival wins; if every
+            // rival is dead, the old index is kept.
+            MinDistanceAIDate = float.MaxValue;
             for (int i = 0; i < ATtransforms.Count;i++)
             {
                 if (!ATtransforms[i].GetComponent<GamePlayerRole>().IsDeath && MinDistanceAIDate > GetSquareDistance(transform.position, ATtransforms[i].position))

@@ -7,7 +7,7 @@ public class Calculation
 {
 
     /// <summary>
-    /// Shared by every call to GetMinDistanceObject and not reset between calls.
+    /// Reset at the start of every call to GetMinDistanceObject.
     /// </summary>
     private static float MinDistanceSquare = Mathf.Infinity;//最短距离默认为无限大
     private Calculation() { }
@@ -19,9 +19,9 @@ public class Calculation
     /// <returns></returns>
     public static GameObject GetMinDistanceObject(List<GameObject> CanSeeList, Vector3 Tagert)
     {
-        // If no entry beats MinDistanceSquare, the result is this new empty GameObject, never
-        // null.
-        GameObject MinDistanceGameObject = new GameObject();
+        // An empty list gives null.
+        MinDistanceSquare = Mathf.Infinity;
+        GameObject MinDistanceGameObject = null;
         foreach (GameObject Buildings in CanSeeList)
         {
             if (MinDistanceSquare > GetSquareDistance(Buildings.transform.position, Tagert))

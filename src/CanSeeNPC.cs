@@ -25,8 +25,7 @@ public class CanSeeNPC : Conditional
         Colliders.Remove(transform.Find("NPC/FBX/EnterTrigger").GetComponent<Collider>());
         if (GetNeerTagert() != null)
         {
-            // GetNeerTagert runs twice here, and the second call compares against a MinDistance
-            // already lowered by the first.
+            // GetNeerTagert runs twice here; each call starts its search afresh.
             TagertNPC.Value = GetNeerTagert().transform;
         }
 
@@ -42,11 +41,12 @@ public class CanSeeNPC : Conditional
     
     private GameObject GetNeerTagert()
     {
+        MinDistance = float.MaxValue;
+        TempGameObject = null;
         foreach (var collider in Colliders)
         {
-            // Each collider overwrites TempGameObject, so the result depends only on the last
-            // collider checked.
-            TempGameObject = GetMinDistance(this.transform, collider.transform, collider.gameObject);
+            // A collider replaces TempGameObject only when it is nearer than every one before it.
+            TempGameObject = GetMinDistance(this.transform, collider.transform, collider.gameObject) ?? TempGameObject;
         }
         return TempGameObject;
     }
@@ -54,8 +54,8 @@ public class CanSeeNPC : Conditional
     public GameObject GetMinDistance(Transform PointA, Transform PointB, GameObject TempGameObject)
     {
         var squareDistance = GetSquareDistance(PointA.position, PointB.position);
-        // MinDistance is never reset and starts at zero, so a squared distance has to be below the
-        // stored value to count.
+        // MinDistance is reset by GetNeerTagert, so a squared distance has to be below the nearest so
+        // far to count.
         if (MinDistance > squareDistance)
         {
             MinDistance = squareDistance;

@@ -45,9 +45,8 @@ public class CatchUp : IAIState
     /// </summary>
     private void GetEnery(AIController ac)
     {
-        // Indexes OtherPlayer[0], so the list must be non-empty; starting from that distance means
-        // a farther rival can only win if the first one is farther still.
-        float minDistance = Vector3.Distance(ac.OtherPlayer[0].transform.position, ac.transform.position);
+        // Starts above any distance, so the nearest rival that passes every check wins.
+        float minDistance = float.MaxValue;
         GamePlayerRole warringEnery = null;
         for (int i = 0; i < ac.OtherPlayer.Count; i++)
         {

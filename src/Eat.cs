@@ -68,6 +68,6 @@ public class Eat : IAIState
 
     public override void Exit(AIController ac)
     {
-        GetTargetPosition = 0;
+        EatPositionStayTimer = 0;
     }
 }

@@ -128,7 +128,7 @@ public class GameModel : MonoBehaviour
     public string GetName()
     {
         // Each returned name is removed from the list, so no name is handed out twice.
-        int seed = Random.Range(0, names.Count - 1);
+        int seed = Random.Range(0, names.Count);
         string retName = names[seed];
         names.Remove(retName);
         return retName;

@@ -36,6 +36,8 @@ public class LevelUp : MonoBehaviour
         imageLevelUp.color = gamePlayer.PlayerSkin.material.color;
         if (gameObject.activeSelf)
         {
+            // An earlier popup's coroutine is stopped so its hide cannot cut this one short.
+            StopAllCoroutines();
             StartCoroutine(UpNumber(imageLevelUp.gameObject, curPos));
         }
     }
@@ -47,8 +49,8 @@ public class LevelUp : MonoBehaviour
         target.y += 300;
         obj.transform.DOMove(target, 0.5f);
         yield return new WaitForSeconds(0.7f);
-        // A second level-up within 0.8 seconds reuses the same image, and the first coroutine's
-        // hide can cut the second one short.
+        // A second level-up within 0.8 seconds reuses the same image; OnLevelUP stops this
+        // coroutine first.
         imageLevelUp.gameObject.SetActive(false);
     }
     #endregion

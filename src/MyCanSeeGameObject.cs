@@ -31,6 +31,8 @@ public class MyCanSeeGameObject : Conditional
         // The distance is forced to 20 every tick, whatever the inspector value.
         viewDistance = 20;
         this.Colliders = Physics.OverlapSphere(transform.position, viewDistance.Value, objectLayerMask.value);
+        MinDistance = viewDistance.Value * viewDistance.Value;
+        _signGameObject = null;
         
         // Searches only when the mask is exactly the single layer named by TargetString.
         if (objectLayerMask.value == 1 << LayerMask.NameToLayer(TargetString.Value))
@@ -39,8 +41,8 @@ public class MyCanSeeGameObject : Conditional
             {
                 return TaskStatus.Failure;
             }
-            // The search runs again here, and MinDistance is not reset between ticks, so it only
-            // finds something closer than before, or else returns the remembered object.
+            // The search runs again here; MinDistance and the remembered object are reset once per
+            // tick, above, so it returns the object the first search found.
             nearestTransform.Value = GetNeerTargert().transform;
             if (nearestTransform.Value.gameObject.activeInHierarchy == false)
             {
@@ -95,8 +97,8 @@ public class MyCanSeeGameObject : Conditional
     public void GetMinDistance(Vector3 PointA, Vector3 PointB, GameObject TempGameObject)
     {
         var squareDistance = GetSquareDistance(PointA, PointB);
-        // The squared distance is compared with a start value of 20, so only objects within about
-        // 4.47 units are chosen on the first pass.
+        // The squared distance is compared with the squared view distance, so anything in view can
+        // be chosen.
         if (MinDistance > squareDistance)
         {
             MinDistance = squareDistance;

@@ -17,12 +17,11 @@ public class NPCFSM : MonoBehaviour
 
 
     /// <summary>
-    /// Exit only runs when the new state is the same as the current one; a switch to a different
-    /// state never calls the old state's Exit.
+    /// The old state's Exit runs before the new state's Enter, also when the new state is the same.
     /// </summary>
     public void ChangeState(IAIState newState)
     {
-        if (currentState == newState)
+        if (currentState != null)
         {
             this.currentState.Exit(ac);
         }

@@ -18,9 +18,9 @@ public class NPCInfo : MonoBehaviour
     public void AddExp(int e)
     {
         Experience += e;
-        // Level rises only when the running total is an exact multiple of 10; for example, 8 plus
-        // 2 raises it, but 8 plus 3 then 9 skips 10 and 20.
-        if (Experience % 10 == 0)
+        // Level rises once for every 10 experience in the running total; for example, 8 plus 3
+        // raises it to 2, and 9 more to 3.
+        while (Experience / 10 >= Level)
         {
             Level++;
         }

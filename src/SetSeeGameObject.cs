@@ -19,10 +19,10 @@ public class SetSeeGameObject : Action
     {
         if (canSee.objectInSight != null)
         {
-            // This assigns the shared variable references themselves, not their values, so it
-            // changes which variable this task points to.
-            g_GameObject = canSee.objectInSight;
-            G_vector3 = canSee.offset;
+            // Writes the values into this task's shared variables, so the tasks sharing them see the
+            // seen object and offset.
+            g_GameObject.Value = canSee.objectInSight.Value;
+            G_vector3.Value = canSee.offset.Value;
             Debug.Log(g_GameObject.GetValue());
         }
         return TaskStatus.Success;

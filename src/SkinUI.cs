@@ -78,9 +78,12 @@ public class SkinUI : BaseUI, IDragHandler, IEndDragHandler, IBeginDragHandler
     
     public void OnDrag(PointerEventData eventData)
     {
-        // The start point follows the pointer on every drag event, so the end-of-drag direction
-        // comes from the last movement step, not from the whole swipe.
-        startInput = eventData.position;
+        // The start point is only taken when none is set, so the end-of-drag direction comes from
+        // the whole swipe.
+        if (startInput == Vector2.zero)
+        {
+            startInput = eventData.position;
+        }
     }
     
     public void OnEndDrag(PointerEventData eventData)

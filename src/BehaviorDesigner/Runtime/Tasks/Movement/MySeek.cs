@@ -37,9 +37,8 @@ namespace BehaviorDesigner.Runtime.Tasks.Movement
             if (targetTransform.Value != null)
             {
                 navMeshAgent.SetDestination(targetTransform.Value.position);
-                // The squared distance is compared with arriveDistance without squaring it; 0.5
-                // means a real distance of about 0.71.
-                if (GetSquareDistance (this.targetTransform.Value.position, transform.position) < arriveDistance.Value)
+                // The squared distance is compared with arriveDistance squared.
+                if (GetSquareDistance (this.targetTransform.Value.position, transform.position) < arriveDistance.Value * arriveDistance.Value)
                 {
                     targetTransform.Value = null;
                     return TaskStatus.Success;
