@@ -55,7 +55,7 @@ public class MaterialManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns a cached variant whose name contains normalName, or loads "Materials/" plus the name
+    /// Returns the cached variant named normalName plus the suffix, or loads "Materials/" plus the name
     /// plus the suffix; the result is null on failure.
     /// </summary>
     public Material GetMaterialByNormal(MatrialType type, string normalName)
@@ -69,11 +69,11 @@ public class MaterialManager : MonoBehaviour
             materials[type] = list;
         }
         Material mat = null;
-        // This is substring matching, so one base name that contains another can pick up the wrong
-        // cached variant.
+        // The whole name is matched, so one base name that contains another cannot pick up the
+        // wrong cached variant.
         mat = list.Find(f =>
         {
-            if (f.name.Contains(normalName)) return true;
+            if (f.name == normalName + GetMatSuffix(type)) return true;
             return false;
         });
         if (mat == null)

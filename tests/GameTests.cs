@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks.Movement;
 using UnityEngine;
 using Xunit;
 
@@ -88,6 +90,7 @@ public class GameTests
         GameControl.Instance.view.startUI.SkinButton.onClick.Invoke();
         Engine.Frame(1 / 30f);
         skin.OnBeginDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(600, 0) });
+        skin.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(400, 0) });
         skin.OnEndDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(400, 0) });
         skin.CloseChooseColor();
         Assert.Equal(0, GameManager.Instance.Flog);
@@ -181,6 +184,84 @@ public class GameTests
         Assert.True(best > 0 && percent > 0);
         Assert.Equal(best, GameManager.Instance.HighestScore);
         Assert.Equal(percent, PlayerPrefs.GetFloat("PlayerMaxScore"));
+        NPCInfo info = new GameObject("Info").AddComponent<NPCInfo>();
+        info.AddExp(8);
+        info.AddExp(3);
+        Assert.Equal(2, info.Level);
+    }
+
+    [Fact]
+    public void TreeSearchesPickTheNearestAndShareIt()
+    {
+        Start(1);
+        Run(1, false);
+        GamePlayerRole a = model.NPC.First(n => n.GetComponent<AI>() != null), near = model.NPC[2], far = model.NPC[3];
+        Vector3 p = new Vector3(300, 0, 300);
+        a.transform.position = p;
+        near.transform.position = p + new Vector3(3, 0, 0);
+        far.transform.position = p + new Vector3(6, 0, 0);
+        SharedTransform seen = new SharedTransform();
+        new CanSeeNPC { gameObject = a.gameObject, transform = a.transform, viewDistance = 15, objectLayerMask = 1 << LayerMask.NameToLayer("Ignore Raycast"), TagertNPC = seen }.OnUpdate();
+        Assert.Same(near.FBX.Find("EnterTrigger"), seen.Value);
+
+        Prop1[] props = Object.FindObjectsOfType<Prop1>().Where(x => x.GetComponent<LockTarget>() == null).ToArray();
+        MyCanSeeGameObject food = new MyCanSeeGameObject { gameObject = a.gameObject, transform = a.transform, objectLayerMask = 1 << AppConst.Layer.PanleLayer, TargetString = "Water", nearestTransform = seen };
+        props[0].transform.position = p + new Vector3(0, 0, 3);
+        food.OnUpdate();
+        Assert.Same(props[0].transform, seen.Value);
+        props[0].transform.position = -p;
+        props[1].transform.position = p + new Vector3(0, 0, 8);
+        food.OnUpdate();
+        Assert.Same(props[1].transform, seen.Value);
+
+        SharedTransform shared = new SharedTransform();
+        CanSeeObject canSee = new CanSeeObject { objectInSight = new SharedTransform { Value = near.transform }, offset = new SharedVector3() };
+        new SetSeeGameObject { canSee = canSee, g_GameObject = shared, G_vector3 = new SharedVector3() }.OnUpdate();
+        Assert.Same(near.transform, shared.Value);
+
+        Calculation.GetMinDistanceObject(new List<GameObject> { near.gameObject }, p);
+        Assert.Same(far.gameObject, Calculation.GetMinDistanceObject(new List<GameObject> { far.gameObject }, p));
+        Assert.Null(Calculation.GetMinDistanceObject(new List<GameObject>(), p));
+    }
+
+    [Fact]
+    public void NpcsRetargetWhenTheNearestDiesAndStatesStartAfresh()
+    {
+        Start(1);
+        GamePlayerRole a = model.NPC.First(n => n.GetComponent<AI>() != null), r1 = model.NPC[2], r2 = model.NPC[3];
+        Vector3 p = new Vector3(300, 0, 300);
+        a.transform.position = p;
+        r1.transform.position = p + new Vector3(2, 0, 0);
+        r2.transform.position = p + new Vector3(30, 0, 0);
+        for (int f = 0; f < 60 && a.GetComponent<AI>().MinDistanceTransform != r1.transform; f++) Run(1, false);
+        r1.IsDeath = true;
+        r1.gameObject.SetActive(false);
+        Run(31, false);
+        Assert.Same(r2.transform, a.GetComponent<AI>().MinDistanceTransform);
+
+        GamePlayerRole fresh = model.NPC.First(n => n.GetComponent<AIController>() != null);
+        AIController ac = fresh.GetComponent<AIController>();
+        p = new Vector3(-300, 0, 300);
+        fresh.transform.position = p;
+        fresh.CurLevel = 2;
+        Run(1, false);
+        ac.OtherPlayer[0].transform.position = p + new Vector3(1, 0, 0);
+        ac.OtherPlayer[0].gameObject.SetActive(false);
+        model.Player.transform.position = p + new Vector3(5, 0, 0);
+        ac.fsm.ChangeState(ac.catchUp);
+        Run(1, false);
+        Assert.Same(ac.catchUp, ac.fsm.currentState);
+
+        model.Player.transform.position = -p;
+        ac.TargetPosition = p + new Vector3(500, 0, 0);
+        ac.fsm.ChangeState(ac.eat);
+        Run(60, false);
+        Assert.Same(ac.eat, ac.fsm.currentState);
+        ac.fsm.ChangeState(ac.patrol);
+        ac.TargetPosition = p - new Vector3(500, 0, 0);
+        ac.fsm.ChangeState(ac.eat);
+        Run(75, false);
+        Assert.Same(ac.eat, ac.fsm.currentState);
     }
 
     [Fact]
