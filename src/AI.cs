@@ -140,7 +140,7 @@ public class AI : MonoBehaviour
             #region 计算最近距离
 
             // Recomputed from the chosen index so the stored distance follows the target even when
-            // the scan found nothing closer.
+            // every rival is dead.
             MinDistanceAIDate = GetSquareDistance(transform.position, ATtransforms[MinDistanceAIFlog].position);
             MinDistanceTransform = ATtransforms[MinDistanceAIFlog];
             #endregion

@@ -55,8 +55,8 @@ public class MaterialManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the cached variant named normalName plus the suffix, or loads "Materials/" plus the name
-    /// plus the suffix; the result is null on failure.
+    /// Returns the cached variant named normalName plus the suffix, or loads "Materials/" plus the
+    /// name plus the suffix; the result is null on failure.
     /// </summary>
     public Material GetMaterialByNormal(MatrialType type, string normalName)
     {
