@@ -78,12 +78,9 @@ public class SkinUI : BaseUI, IDragHandler, IEndDragHandler, IBeginDragHandler
     
     public void OnDrag(PointerEventData eventData)
     {
-        // The start point is only taken when none is set, so the end-of-drag direction comes from
-        // the whole swipe.
-        if (startInput == Vector2.zero)
-        {
-            startInput = eventData.position;
-        }
+        // Takes the start point the way OnBeginDrag does, only when none is set, so the end-of-drag
+        // direction comes from the whole swipe.
+        OnBeginDrag(eventData);
     }
     
     public void OnEndDrag(PointerEventData eventData)
