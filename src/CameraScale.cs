@@ -25,8 +25,7 @@ public class CameraScale : MonoBehaviour
         }
 
         Camera cam = GetComponent<Camera>();
-        float num = Convert.ToSingle(adaptWidth / 1280f);
-        cam.fieldOfView *= num;//根据一个已知大小，然后与自己设备的比值进行缩放
+        cam.fieldOfView *= Convert.ToSingle(adaptWidth) / initHeight;//根据一个已知大小，然后与自己设备的比值进行缩放
 
     }
 }

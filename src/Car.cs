@@ -7,7 +7,7 @@ public class Car : MonoBehaviour
     /// <summary>
     /// Roughly one frame at 60 fps, which sets how often SafeDriving checks ahead.
     /// </summary>
-    private const float Seconds = 0.016f * 1f;
+    private const float Seconds = 0.016f;
     public float AngleView;//小车扇形视野角度
     public float Speed = 2;//小车速度
     //小车会扫到房屋，所以需要对小车数组进行计算距离最近的房屋

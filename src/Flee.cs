@@ -41,8 +41,6 @@ public class Flee : IAIState
     /// </summary>
     private void GetEnery(AIController ac)
     {
-        List<GamePlayerRole> WarringPlayer = new List<GamePlayerRole>();
-
         // Needs at least one entry in OtherPlayer; the first rival's distance seeds the minimum,
         // so only rivals as close or closer can be chosen.
         float minDistance = Vector3.Distance(ac.OtherPlayer[0].transform.position, ac.transform.position);

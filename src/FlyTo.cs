@@ -29,10 +29,6 @@ public class FlyTo : MonoBehaviour
 
     public void NewHud(Transform target, double hit)
     {
-        string temp;
-
-        temp = hit.ToString();
-
         Vector3 ScreenPos = Camera.main.WorldToScreenPoint(target.transform.position);
         // The popup is placed Offset pixels to the right of and 60 pixels above the target's
         // screen position.
@@ -66,8 +62,7 @@ public class FlyTo : MonoBehaviour
     {
         if (ScoreQueue.Count != 0)
         {
-            int a = ScoreQueue.Dequeue();
-            StartCoroutine(UpNumber2(a));
+            StartCoroutine(UpNumber2(ScoreQueue.Dequeue()));
         }
     }
 

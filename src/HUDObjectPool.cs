@@ -19,10 +19,9 @@ public class HUDObjectPool : MonoBehaviour
 
     public void Expand(int count)
     {
-        GameObject obj = null;
         for (int i = 0; i < count; i++)
         {
-            obj = Instantiate(model);
+            GameObject obj = Instantiate(model);
             obj.transform.SetParent(wordParent);
             obj.SetActive(false);
             pool.Enqueue(obj);

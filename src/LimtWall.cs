@@ -25,8 +25,7 @@ public class LimtWall : MonoBehaviour
         // Needs an instance to have run Awake; otherwise _instance is null and this throws.
         foreach (Rect item in _instance.rects)
         {
-            byte x = RectOverlaps(item, other);
-            result = (byte)(x | result);
+            result |= RectOverlaps(item, other);
         }
         return result;
     }

@@ -60,22 +60,16 @@ public class MaterialManager : MonoBehaviour
     /// </summary>
     public Material GetMaterialByNormal(MatrialType type, string normalName)
     {
-        List<Material> list = null;
-        bool b = materials.TryGetValue(type, out list);
+        List<Material> list;
         // Creates and stores an empty list the first time a type is requested.
-        if (!b || list == null)
+        if (!materials.TryGetValue(type, out list) || list == null)
         {
             list = new List<Material>();
             materials[type] = list;
         }
-        Material mat = null;
         // The whole name is matched, so one base name that contains another cannot pick up the
         // wrong cached variant.
-        mat = list.Find(f =>
-        {
-            if (f.name == normalName + GetMatSuffix(type)) return true;
-            return false;
-        });
+        Material mat = list.Find(f => f.name == normalName + GetMatSuffix(type));
         if (mat == null)
         {
             //如果找不到那么加载一个，添加到字典上并返回。

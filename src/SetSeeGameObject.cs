@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class SetSeeGameObject : Action
 {
-    public BehaviorDesigner.Runtime.Tasks.Movement.CanSeeObject canSee;
+    public CanSeeObject canSee;
     public SharedTransform g_GameObject;
     public SharedVector3 G_vector3;
     // Use this for initialization
