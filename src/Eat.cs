@@ -9,7 +9,7 @@ public class Eat : IAIState
     /// <summary>
     /// 记录是否到达目的地
     /// </summary>
-    int GetTargetPosition;
+    int ArrivedCount;
 
 
     /// <summary>
@@ -39,16 +39,16 @@ public class Eat : IAIState
                 {
                     // Reaching the food switches to patrol, whose Exit-free reset clears
                     // TargetPosition.
-                    GetTargetPosition++;
+                    ArrivedCount++;
                     ac.fsm.ChangeState(ac.patrol);
                 }
             }
         }
 
         // Three arrivals mark the spot as not worth eating so Patrol skips it next time.
-        if (GetTargetPosition >= 3)
+        if (ArrivedCount >= 3)
         {
-            GetTargetPosition = 0;
+            ArrivedCount = 0;
             ac.LastDontEatPosition = ac.TargetPosition;
             ac.fsm.ChangeState(ac.patrol);
         }

@@ -15,7 +15,7 @@ public class EventDispatcher
         listeners[key] = action + listener;
     }
 
-    public void RemeiveEventListener(Enum key, Action<object> listener)
+    public void RemoveEventListener(Enum key, Action<object> listener)
     {
         Action<object> action;
         if (listeners.TryGetValue(key, out action))

@@ -11,9 +11,9 @@ public class FoodLevel
         // Objects without a Phagocytic component score 0 and log nothing.
         if (game.GetComponent<Phagocytic>() != null)
         {
-            int GameID = game.GetComponent<Phagocytic>().Score;
-            Debuger.Log("吞噬了一个物体：" + game.name + " 其分值为：" + GameID);
-            return GameID;
+            int score = game.GetComponent<Phagocytic>().Score;
+            Debuger.Log("吞噬了一个物体：" + game.name + " 其分值为：" + score);
+            return score;
         }
         else return 0;
     }

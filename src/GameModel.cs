@@ -128,15 +128,15 @@ public class GameModel : MonoBehaviour
     public string GetName()
     {
         // Each returned name is removed from the list, so no name is handed out twice.
-        int seed = Random.Range(0, names.Count);
-        string retName = names[seed];
+        int index = Random.Range(0, names.Count);
+        string retName = names[index];
         names.Remove(retName);
         return retName;
     }
     private void OnDestroy()
     {
-        Singleton<EventDispatcher>.Instance.RemeiveEventListener(EventType.EatChickenModeStart, OnEatChickStart);
-        Singleton<EventDispatcher>.Instance.RemeiveEventListener(EventType.NPCDeath, OnNPCDeath);
+        Singleton<EventDispatcher>.Instance.RemoveEventListener(EventType.EatChickenModeStart, OnEatChickStart);
+        Singleton<EventDispatcher>.Instance.RemoveEventListener(EventType.NPCDeath, OnNPCDeath);
     }
     #endregion
 }

@@ -27,6 +27,6 @@ public class GameView : MonoBehaviour
 
     private void OnDestroy()
     {
-        Singleton<EventDispatcher>.Instance.RemeiveEventListener(EventType.GameState, OnGameState);
+        Singleton<EventDispatcher>.Instance.RemoveEventListener(EventType.GameState, OnGameState);
     }
 }

@@ -9,7 +9,7 @@ public class LevelUp : MonoBehaviour
     [SerializeField]
     private Image imageLevelUp;
     #region 生命周期
-    private Vector3 vector;
+    private Vector3 startPosition;
     void Start ()
     {
         // The listener is removed in OnDestroy so that the dispatcher does not call into a
@@ -18,7 +18,7 @@ public class LevelUp : MonoBehaviour
         imageLevelUp.gameObject.SetActive(false);
         // The start position is saved so that every level-up popup begins from the same place,
         // even after an earlier one has moved.
-        vector = imageLevelUp.transform.position;
+        startPosition = imageLevelUp.transform.position;
     }
     #endregion
 
@@ -31,7 +31,7 @@ public class LevelUp : MonoBehaviour
         Vector3 screen           = Camera.main.WorldToScreenPoint(gamePlayer.transform.position);
         Vector2  curPos         = new Vector3(screen.x, screen.y);
         imageLevelUp.gameObject.SetActive(true);
-        imageLevelUp.transform.position = vector;
+        imageLevelUp.transform.position = startPosition;
         // Tints the popup with the colour of the levelling player's skin.
         imageLevelUp.color = gamePlayer.PlayerSkin.material.color;
         if (gameObject.activeSelf)
@@ -58,7 +58,7 @@ public class LevelUp : MonoBehaviour
     #region Utility methods
     private void OnDestroy()
     {
-        Singleton<EventDispatcher>.Instance.RemeiveEventListener(EventKey.LevelUP, OnLevelUP);
+        Singleton<EventDispatcher>.Instance.RemoveEventListener(EventKey.LevelUP, OnLevelUP);
     }
 	#endregion
 }

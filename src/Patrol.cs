@@ -93,7 +93,7 @@ public class Patrol : IAIState
     {
         // Food farther than 100 units is never chosen by the nearest-food rule.
         float MinDistance = 100;
-        GameObject warringEnery = null;
+        GameObject targetFood = null;
         int CheckLevelDistance = 100;//取到最小的
         if (FoodColliders.Length == 0 || FoodColliders == null)
         {
@@ -101,31 +101,31 @@ public class Patrol : IAIState
         }
         if (FoodColliders.Length > 0)
         {
-            foreach (var enery in FoodColliders)
+            foreach (var food in FoodColliders)
             {
                 //如果食物坐标不为上次进食的坐标
-                if (ac.LastDontEatPosition == enery.transform.position)
+                if (ac.LastDontEatPosition == food.transform.position)
                 {
                     continue;
                 }
 
                 //如果存在则为动物
-                if (enery.GetComponent<Phagocytic>() != null)
+                if (food.GetComponent<Phagocytic>() != null)
                 {
                     
                     // Only food of equal or lower level is edible.
-                    if (enery.GetComponent<Phagocytic>().Level <= ac.m_gamePlayerRole.CurLevel)
+                    if (food.GetComponent<Phagocytic>().Level <= ac.m_gamePlayerRole.CurLevel)
                     {
 
                         //设定智商，对应不同的寻找食物方式
                         //1等至5等：查找周围物体的距离最近为主
                         if (ac.m_gamePlayerRole.CurLevel <= 5)
                         {
-                            float coutDistance = Vector3.Distance(enery.transform.position, ac.transform.position);
+                            float coutDistance = Vector3.Distance(food.transform.position, ac.transform.position);
                             if (MinDistance >= coutDistance)
                             {
                                 MinDistance = coutDistance;
-                                warringEnery = enery.gameObject;
+                                targetFood = food.gameObject;
                             }
                         }
                         //5等一上：查询等级最低为主（暂未开发）
@@ -134,11 +134,11 @@ public class Patrol : IAIState
                             // The level gap is computed but the assignment below goes the other
                             // way, so any edible item replaces the last one and the final one in
                             // the array wins.
-                            float coutDistance = ac.m_gamePlayerRole.CurLevel - enery.GetComponent<Phagocytic>().Level;//这里的数据是相反的
+                            float coutDistance = ac.m_gamePlayerRole.CurLevel - food.GetComponent<Phagocytic>().Level;//这里的数据是相反的
                             if (CheckLevelDistance >= coutDistance)
                             {
                                 coutDistance = CheckLevelDistance;
-                                warringEnery = enery.gameObject;
+                                targetFood = food.gameObject;
                             }
                         }
                     }
@@ -148,7 +148,7 @@ public class Patrol : IAIState
 
 
         //当没有可捕获对象的时候
-        if (warringEnery == null)
+        if (targetFood == null)
         {
             return;
         }
@@ -159,7 +159,7 @@ public class Patrol : IAIState
         }
         //进食
 
-        ac.TargetPosition = warringEnery.transform.position;
+        ac.TargetPosition = targetFood.transform.position;
         ac.fsm.ChangeState(ac.eat);
 
     }
@@ -176,14 +176,14 @@ public class Patrol : IAIState
         //初始化敌人List
         WarringPlayer.Clear();
 
-        float minDistance;
-        bool bl = false;
-        bool bl2 = false;
+        float distance;
+        bool hasStronger = false;
+        bool hasWeaker = false;
         for (int i = 0; i < ac.OtherPlayer.Count; i++)
         {
             // Only active rivals inside view distance are gathered.
-            minDistance = Vector3.Distance(ac.OtherPlayer[i].transform.position, ac.transform.position);
-            if ( minDistance <= ac.m_npc.ViewDistance && ac.OtherPlayer[i].gameObject.activeSelf == true)
+            distance = Vector3.Distance(ac.OtherPlayer[i].transform.position, ac.transform.position);
+            if ( distance <= ac.m_npc.ViewDistance && ac.OtherPlayer[i].gameObject.activeSelf == true)
             {
                 WarringPlayer.Add(ac.OtherPlayer[i]);
             }
@@ -201,11 +201,11 @@ public class Patrol : IAIState
         {
             if (WarringPlayer[i].CurLevel > ac.m_gamePlayerRole.CurLevel)
             {
-                bl = true;
+                hasStronger = true;
             }
             if (WarringPlayer[i].CurLevel < ac.m_gamePlayerRole.CurLevel)
             {
-                bl2 = true;
+                hasWeaker = true;
             }
 
         }
@@ -217,18 +217,18 @@ public class Patrol : IAIState
         }
         // Every branch below goes to catchUp, so any visible rival starts a chase; CatchUp then
         // looks only at weaker rivals and otherwise falls back to patrol.
-        if (ac.npcIO == IO.High && bl)
+        if (ac.npcIO == IO.High && hasStronger)
         {
 
             ac.fsm.ChangeState(ac.catchUp);
 
         }
-        else if (ac.npcIO == IO.High && !bl && bl2)
+        else if (ac.npcIO == IO.High && !hasStronger && hasWeaker)
         {
             ac.fsm.ChangeState(ac.catchUp);
 
         }
-        else if (ac.npcIO == IO.Low && bl2)
+        else if (ac.npcIO == IO.Low && hasWeaker)
         {
             ac.fsm.ChangeState(ac.catchUp);
 

@@ -90,19 +90,19 @@ public class Patrol2 : IAIState
         }
         if (FoodColliders.Length > 0)
         {
-            foreach (var enery in FoodColliders)
+            foreach (var food in FoodColliders)
             {
-                if (ac.LastDontEatPosition == enery.transform.position)
+                if (ac.LastDontEatPosition == food.transform.position)
                 {
                     continue;
                 }
-                if (enery.GetComponent<Phagocytic>() != null)
+                if (food.GetComponent<Phagocytic>() != null)
                 {
-                    if (enery.GetComponent<Phagocytic>().Level <= ac.m_gamePlayerRole.CurLevel)
+                    if (food.GetComponent<Phagocytic>().Level <= ac.m_gamePlayerRole.CurLevel)
                     {
                         // The same position can be added on each frame before the switch; the list
                         // is shared with the controller until Eat2 copies it.
-                        FoodPositions.Add(enery.transform.position);
+                        FoodPositions.Add(food.transform.position);
                     }
                 }
             }

@@ -49,9 +49,9 @@ public class ProgressUI : BaseUI
 
     private void OnDestroy()
     {
-        Singleton<EventDispatcher>.Instance.RemeiveEventListener(EventType.SingleModeStart, OnSingleModeStart);
-        Singleton<EventDispatcher>.Instance.RemeiveEventListener(EventType.EatChickenModeStart, OnRaceStart);
-        Singleton<EventDispatcher>.Instance.RemeiveEventListener(EventType.TimeModeStart, OnRaceStart);
-        Singleton<EventDispatcher>.Instance.RemeiveEventListener(EventType.GetNPCAmout, OnGetNPCAmout);
+        Singleton<EventDispatcher>.Instance.RemoveEventListener(EventType.SingleModeStart, OnSingleModeStart);
+        Singleton<EventDispatcher>.Instance.RemoveEventListener(EventType.EatChickenModeStart, OnRaceStart);
+        Singleton<EventDispatcher>.Instance.RemoveEventListener(EventType.TimeModeStart, OnRaceStart);
+        Singleton<EventDispatcher>.Instance.RemoveEventListener(EventType.GetNPCAmout, OnGetNPCAmout);
     }
 }

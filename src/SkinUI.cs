@@ -104,15 +104,15 @@ public class SkinUI : BaseUI, IDragHandler, IEndDragHandler, IBeginDragHandler
     /// <summary>
     /// 通过鼠标位置和按下鼠标位置的差判断滑动方向
     /// </summary>
-    /// <param name="vector2"></param>
-    public SlidingType GetSliding(Vector2 vector2)
+    /// <param name="endPosition"></param>
+    public SlidingType GetSliding(Vector2 endPosition)
     {
         // A drag with no X change returns NullSilding and does nothing.
-        if (vector2.x - startInput.x > 0)
+        if (endPosition.x - startInput.x > 0)
         {
             return SlidingType.RightSilding;
         }
-        if (vector2.x - startInput.x < 0)
+        if (endPosition.x - startInput.x < 0)
         {
             return SlidingType.LeftSilding;
         }
