@@ -42,12 +42,12 @@ public class CameraFollowing : MonoBehaviour
     {
         gameObject.transform.LookAt(game.transform);
         // The distance grows with level. At level 2, 1 + 1.6 = 2.6, so x and y tween to 26.
-        float curGetlv = 1 + Player.GetComponent<GamePlayerRole>().CurLevel * 0.8f;
-        float finalx = curGetlv * 10;
-        float finaly = curGetlv * 10;
+        float levelScale = 1 + Player.GetComponent<GamePlayerRole>().CurLevel * 0.8f;
+        float finalx = levelScale * 10;
+        float finaly = levelScale * 10;
         // Tweens over one second. z is not tweened and keeps its inspector value.
-        DOTween.To(() => this.x, (float x) => { this.x = x; }, finalx, 1.0f);
-        DOTween.To(() => y, (float x) => { y = x; }, finaly, 1.0f);
+        DOTween.To(() => x, (float value) => { x = value; }, finalx, 1.0f);
+        DOTween.To(() => y, (float value) => { y = value; }, finaly, 1.0f);
         gameObject.transform.LookAt(game.transform);
         if (cameraRayCast != null)
         {

@@ -29,16 +29,16 @@ public class SingleScoreUI : BaseUI
     {
         // The slider and percentage treat 2113 as full progress; for example, a value of 1056
         // gives 0.4998, shown as "49.98%".
-        float temp = value / 2113f;
-        ScoreSlider.value = temp;
-        Score.text = (temp * 100).ToString("0.00") + "%";
+        float progress = value / 2113f;
+        ScoreSlider.value = progress;
+        Score.text = (progress * 100).ToString("0.00") + "%";
         // The stored best score is only written when it is exceeded, while the maxScore field
         // stays at what SetMaxScoreText read.
-        if(temp > maxScore)
+        if(progress > maxScore)
         {
-            PlayerPrefs.SetFloat("PlayerMaxScore", temp);
-            MaxScoreText.text = "最高分：" + (temp * 100).ToString("0.00") + "%";
+            PlayerPrefs.SetFloat("PlayerMaxScore", progress);
+            MaxScoreText.text = "最高分：" + (progress * 100).ToString("0.00") + "%";
         }
-        StaticManager.SingleScore = temp;
+        StaticManager.SingleScore = progress;
     }
 }
