@@ -12,7 +12,7 @@ public class CreateCar : MonoBehaviour {
     void Update () {
         // Pooled objects count as idle cars. Out of 67, fewer than 60 on the road means spawning
         // continues.
-        CarNumer = 67 - ObjectPool.Instance.gameObject_list.Count;//实际个数
+        CarNumer = ObjectPool.CarAmount - ObjectPool.Instance.gameObject_list.Count;//实际个数
         if (CarNumer < 60)
 		{
             _Time += Time.deltaTime;

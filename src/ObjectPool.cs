@@ -10,7 +10,7 @@ public class ObjectPool : Singleton<ObjectPool>
     /// 池中空闲的小车
     /// </summary>
     public List<GameObject> gameObject_list = new List<GameObject>();
-    private const int CarAmount = 67;
+    public const int CarAmount = 67;
 
     public void Init()
     {
