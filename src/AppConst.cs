@@ -27,7 +27,7 @@ public class AppConst
     public class Layer
     {
         public static readonly int PanleLayer = LayerMask.NameToLayer("Water");
-        public static readonly int HouseBulingLayer = LayerMask.NameToLayer("Building");
+        public static readonly int HouseBuildingLayer = LayerMask.NameToLayer("Building");
         public static readonly int DrivingCarLayer = LayerMask.NameToLayer("DrivingCar");
         public static readonly int FallLayer = LayerMask.NameToLayer("Fall");
     }

@@ -15,7 +15,7 @@ public abstract class BaseBuilding : Phagocytic
 	{
 		get
 		{
-			return AppConst.Layer.HouseBulingLayer;
+			return AppConst.Layer.HouseBuildingLayer;
 		}
 	}
     /// <summary>

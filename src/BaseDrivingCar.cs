@@ -15,7 +15,7 @@ public abstract class BaseDrivingCar : Phagocytic
     }
 
 
-    float swtichTargerTimer;
+    float switchTargetTimer;
 
     /// <summary>
     /// 驾驶路径点
@@ -92,15 +92,15 @@ public abstract class BaseDrivingCar : Phagocytic
     {
         // While in the hole area the arrival deadline is pushed back, so the car does not change
         // waypoint on resuming.
-        swtichTargerTimer += Time.deltaTime;
+        switchTargetTimer += Time.deltaTime;
     }
 
     private void OnDriving()
     {
         transform.Translate(transform.forward * Time.deltaTime * Speed, Space.World);
-        // swtichTargerTimer holds the absolute arrival time; on reaching it the car moves on to
+        // switchTargetTimer holds the absolute arrival time; on reaching it the car moves on to
         // the pre-picked next waypoint.
-        if (Time.time >= swtichTargerTimer)
+        if (Time.time >= switchTargetTimer)
         {
             Target = nextTarget;
             if (Target == null)
@@ -133,7 +133,7 @@ public abstract class BaseDrivingCar : Phagocytic
 
         // Arrival time is the horizontal distance over the speed, e.g. 40 units at 8 gives now
         // plus 5 seconds.
-        swtichTargerTimer = new Vector2(dir.x, dir.z).magnitude / Speed + Time.time;
+        switchTargetTimer = new Vector2(dir.x, dir.z).magnitude / Speed + Time.time;
         transform.rotation = Quaternion.LookRotation(dir);
         // The next waypoint is chosen now so it is ready on arrival.
         SetNextTarget();

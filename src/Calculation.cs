@@ -15,18 +15,18 @@ public class Calculation
     /// 求距离 
     /// </summary>
     /// <param name="CanSeeList"></param>
-    /// <param name="Tagert"></param>
+    /// <param name="Target"></param>
     /// <returns></returns>
-    public static GameObject GetMinDistanceObject(List<GameObject> CanSeeList, Vector3 Tagert)
+    public static GameObject GetMinDistanceObject(List<GameObject> CanSeeList, Vector3 Target)
     {
         // An empty list gives null.
         MinDistanceSquare = Mathf.Infinity;
         GameObject MinDistanceGameObject = null;
         foreach (GameObject Buildings in CanSeeList)
         {
-            if (MinDistanceSquare > GetSquareDistance(Buildings.transform.position, Tagert))
+            if (MinDistanceSquare > GetSquareDistance(Buildings.transform.position, Target))
             {
-                MinDistanceSquare = GetSquareDistance(Buildings.transform.position, Tagert);
+                MinDistanceSquare = GetSquareDistance(Buildings.transform.position, Target);
                 MinDistanceGameObject = Buildings;
             }
         }

@@ -23,10 +23,10 @@ public class CanSeeNPC : Conditional
         Colliders = Physics.OverlapSphere(this.transform.position, viewDistance.Value, objectLayerMask.value).ToList();
         // Removes this NPC's own trigger collider so that it is not picked as its own target.
         Colliders.Remove(transform.Find("NPC/FBX/EnterTrigger").GetComponent<Collider>());
-        if (GetNeerTagert() != null)
+        if (GetNearTarget() != null)
         {
-            // GetNeerTagert runs twice here; each call starts its search afresh.
-            TagertNPC.Value = GetNeerTagert().transform;
+            // GetNearTarget runs twice here; each call starts its search afresh.
+            TagertNPC.Value = GetNearTarget().transform;
         }
 
         // A target found on an earlier tick keeps this conditional succeeding even when nothing is
@@ -39,7 +39,7 @@ public class CanSeeNPC : Conditional
         
     }
     
-    private GameObject GetNeerTagert()
+    private GameObject GetNearTarget()
     {
         MinDistance = float.MaxValue;
         TempGameObject = null;
@@ -54,7 +54,7 @@ public class CanSeeNPC : Conditional
     public GameObject GetMinDistance(Transform PointA, Transform PointB, GameObject TempGameObject)
     {
         var squareDistance = GetSquareDistance(PointA.position, PointB.position);
-        // MinDistance is reset by GetNeerTagert, so a squared distance has to be below the nearest so
+        // MinDistance is reset by GetNearTarget, so a squared distance has to be below the nearest so
         // far to count.
         if (MinDistance > squareDistance)
         {

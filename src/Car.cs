@@ -22,7 +22,7 @@ public class Car : MonoBehaviour
     /// <summary>
     /// 开始时所需要的数据
     /// </summary>
-    void DateInit()
+    void DataInit()
     {
         DestroyPoint = GameObject.FindObjectsOfType<DestroyCar>();
         CanSeeList = new List<GameObject>();
@@ -63,7 +63,7 @@ public class Car : MonoBehaviour
     
     void Start()
     {
-        DateInit();
+        DataInit();
         GetMinDistanceObject();
         StartCoroutine(SafeDriving());
     }

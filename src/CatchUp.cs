@@ -9,7 +9,7 @@ public class CatchUp : IAIState
     /// <summary>
     /// 追赶敌人
     /// </summary>
-    GamePlayerRole CatchupEnery;
+    GamePlayerRole CatchupEnemy;
     /// <summary>
     /// 追赶累计时间
     /// </summary>
@@ -29,13 +29,13 @@ public class CatchUp : IAIState
 
     public override void Execute(AIController ac)
     {
-        GetEnery(ac);
-        catchUp(ac, CatchupEnery);
+        GetEnemy(ac);
+        catchUp(ac, CatchupEnemy);
     }
 
     public override void Exit(AIController ac)
     {
-        CatchupEnery = null;
+        CatchupEnemy = null;
         catchTimer = 0;
     }
 
@@ -43,11 +43,11 @@ public class CatchUp : IAIState
     /// <summary>
     /// 获得最近的敌人
     /// </summary>
-    private void GetEnery(AIController ac)
+    private void GetEnemy(AIController ac)
     {
         // Starts above any distance, so the nearest rival that passes every check wins.
         float minDistance = float.MaxValue;
-        GamePlayerRole warringEnery = null;
+        GamePlayerRole warningEnemy = null;
         for (int i = 0; i < ac.OtherPlayer.Count; i++)
         {
             float coutDistance = Vector3.Distance(ac.OtherPlayer[i].transform.position, ac.transform.position);
@@ -57,28 +57,28 @@ public class CatchUp : IAIState
                 && ac.OtherPlayer[i].CurLevel < ac.m_gamePlayerRole.CurLevel)
             {
                 minDistance = coutDistance;
-                warringEnery = ac.OtherPlayer[i];
+                warningEnemy = ac.OtherPlayer[i];
             }
         }
-        CatchupEnery = warringEnery;
+        CatchupEnemy = warningEnemy;
     }
 
 
     /// <summary>
     /// 追赶动物敌人
     /// </summary>
-    private void catchUp(AIController ac, GamePlayerRole catchupEnery)
+    private void catchUp(AIController ac, GamePlayerRole catchupEnemy)
     {
 
         //如果敌人没有就返回巡逻
-        if (catchupEnery == null || catchupEnery == lastGamePlayerRole || catchupEnery.gameObject.activeSelf == false)
+        if (catchupEnemy == null || catchupEnemy == lastGamePlayerRole || catchupEnemy.gameObject.activeSelf == false)
         {
             ac.fsm.ChangeState(ac.patrol);
             return;
         }
 
         //追赶
-        Vector3 fleeVector = catchupEnery.transform.position - ac.transform.position;
+        Vector3 fleeVector = catchupEnemy.transform.position - ac.transform.position;
         // Aims one Speed length toward the rival, e.g. with Speed 10 the destination is 10 units
         // along the line to it, not the rival itself.
         Vector3 SetPosition = ac.transform.position + fleeVector.normalized * ac.m_npc.Speed;

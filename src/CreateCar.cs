@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CreateCar : MonoBehaviour {
-    private int CarNumer;
+    private int CarNumber;
     public float _Time;
     // Use this for initialization
     void Start () {
@@ -12,8 +12,8 @@ public class CreateCar : MonoBehaviour {
     void Update () {
         // Pooled objects count as idle cars. Out of 67, fewer than 60 on the road means spawning
         // continues.
-        CarNumer = ObjectPool.CarAmount - ObjectPool.Instance.gameObject_list.Count;//实际个数
-        if (CarNumer < 60)
+        CarNumber = ObjectPool.CarAmount - ObjectPool.Instance.gameObject_list.Count;//实际个数
+        if (CarNumber < 60)
 		{
             _Time += Time.deltaTime;
             // At most one car every 4 seconds.

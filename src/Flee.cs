@@ -9,7 +9,7 @@ public class Flee : IAIState
     /// <summary>
     /// 逃跑的敌人
     /// </summary>
-    GamePlayerRole warringEnery;
+    GamePlayerRole warningEnemy;
 
     /// <summary>
     /// 逃跑累计时间
@@ -26,12 +26,12 @@ public class Flee : IAIState
     /// </summary>
     public override void Execute(AIController ac)
     {
-        GetEnery(ac);
-        RunAway(ac, warringEnery);
+        GetEnemy(ac);
+        RunAway(ac, warningEnemy);
     }
     public override void Exit(AIController ac)
     {
-        warringEnery = null;
+        warningEnemy = null;
         FleeTimer = 0;
     }
 
@@ -39,40 +39,40 @@ public class Flee : IAIState
     /// <summary>
     /// 获得最近的敌人
     /// </summary>
-    private void GetEnery(AIController ac)
+    private void GetEnemy(AIController ac)
     {
         // Needs at least one entry in OtherPlayer; the first rival's distance seeds the minimum,
         // so only rivals as close or closer can be chosen.
         float minDistance = Vector3.Distance(ac.OtherPlayer[0].transform.position, ac.transform.position);
-        GamePlayerRole warringEnery = null;
+        GamePlayerRole warningEnemy = null;
         for (int i = 0; i < ac.OtherPlayer.Count; i++)
         {
             float coutDistance = Vector3.Distance(ac.OtherPlayer[i].transform.position, ac.transform.position);
             if (coutDistance <= ac.m_npc.ViewDistance && coutDistance <= minDistance)
             {
                 minDistance = coutDistance;
-                warringEnery = ac.OtherPlayer[i];
+                warningEnemy = ac.OtherPlayer[i];
             }
         }
-        this.warringEnery = warringEnery;
+        this.warningEnemy = warningEnemy;
     }
 
     /// <summary>
     /// 逃跑
     /// </summary>
     /// <param name="ac"></param>
-    private void RunAway(AIController ac, GamePlayerRole warringEnery)
+    private void RunAway(AIController ac, GamePlayerRole warningEnemy)
     {
 
         //如果敌人没有就返回巡逻
-        if (warringEnery == null)
+        if (warningEnemy == null)
         {
             ac.fsm.ChangeState(ac.patrol);
             return;
         }
 
         //逃跑
-        Vector3 fleeVector = warringEnery.transform.position - ac.transform.position;
+        Vector3 fleeVector = warningEnemy.transform.position - ac.transform.position;
         // The minus one reverses direction: the destination is Speed units straight away from the
         // rival, e.g. 10 units with the shown config.
         Vector3 SetPosition = ac.transform.position + fleeVector.normalized * ac.m_npc.Speed * -1;

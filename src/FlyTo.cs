@@ -34,16 +34,16 @@ public class FlyTo : MonoBehaviour
         // screen position.
         Vector2 curPos = new Vector3(ScreenPos.x + Offset, ScreenPos.y + height);
 
-        GameObject _pool = pool.GetObject();
-        _pool.transform.SetParent(textParent);
-        _pool.GetComponent<RectTransform>().position = curPos;
-        _pool.GetComponent<Text>().text = "+" + hit;
-        _pool.SetActive(true);
+        GameObject hud = pool.GetObject();
+        hud.transform.SetParent(textParent);
+        hud.GetComponent<RectTransform>().position = curPos;
+        hud.GetComponent<Text>().text = "+" + hit;
+        hud.SetActive(true);
         // StartCoroutine fails on an inactive object, so in that case the popup is shown but never
         // animated or returned to the pool.
         if (gameObject.activeSelf)
         {
-            StartCoroutine(UpNumber(_pool, curPos));
+            StartCoroutine(UpNumber(hud, curPos));
         }
     }
 
@@ -71,18 +71,18 @@ public class FlyTo : MonoBehaviour
     {
         Vector3 screen = Camera.main.WorldToScreenPoint(target.position);
         Vector2 curPos = new Vector3(screen.x + Offset, screen.y + height);
-        GameObject _pool = pool.GetObject();
-        _pool.transform.SetParent(textParent);
-        _pool.GetComponent<RectTransform>().position = curPos;
-        _pool.GetComponent<Text>().text = "+" + hit;
-        _pool.SetActive(true);
+        GameObject hud = pool.GetObject();
+        hud.transform.SetParent(textParent);
+        hud.GetComponent<RectTransform>().position = curPos;
+        hud.GetComponent<Text>().text = "+" + hit;
+        hud.SetActive(true);
         yield return new WaitForSeconds(0.1f);
         // The text rises 100 pixels over 0.5 seconds and is recycled 0.8 seconds after the move
         // starts.
         curPos.y += 100;
-        _pool.transform.DOMove(curPos, 0.5f);
+        hud.transform.DOMove(curPos, 0.5f);
         yield return new WaitForSeconds(0.8f);
-        pool.Recovery(_pool);
+        pool.Recovery(hud);
     }
 
     IEnumerator UpNumber(GameObject obj, Vector3 target)

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 public class InputEvent : MonoBehaviour
 {
     private string PlayerName;
-    private Vector3 FristPosition;//点击屏幕的第一个点的位置
+    private Vector3 FirstPosition;//点击屏幕的第一个点的位置
     public GameObject player;
     public float PlayerSpeed;
     public static InputEvent Instance;
@@ -36,7 +36,7 @@ public class InputEvent : MonoBehaviour
         // Resetting to zero makes the next press start a new swipe origin.
         if (Input.GetMouseButtonUp(0))
         {
-            FristPosition = Vector3.zero;
+            FirstPosition = Vector3.zero;
         }
     }
     private void LateUpdate()
@@ -77,13 +77,13 @@ public class InputEvent : MonoBehaviour
     public Vector3 GetDir()
     {
         //1.获取手指滑动的方向
-        if (FristPosition == Vector3.zero)
+        if (FirstPosition == Vector3.zero)
         {
             // A touch at exactly screen (0,0) also counts as no origin and resets it.
-            FristPosition = Input.mousePosition;
+            FirstPosition = Input.mousePosition;
         }
         Vector3 nextPosition = Input.mousePosition;
-        Vector3 dir = nextPosition - FristPosition;
+        Vector3 dir = nextPosition - FirstPosition;
         // After the negation, screen (dx, dy) maps to world (-dy, 0, dx). A right swipe (1,0)
         // gives +z and an up swipe gives -x.
         Vector3 ForwardDir = new Vector3(dir.y, 0, -dir.x);

@@ -11,7 +11,7 @@ public class MaterialManager : MonoBehaviour
     [SerializeField]
     private Dictionary<MatrialType, List<Material>> materials = new Dictionary<MatrialType, List<Material>>();
 
-    public int RenderTextureHedight
+    public int RenderTextureHeight
     {
         get
         {
@@ -51,7 +51,7 @@ public class MaterialManager : MonoBehaviour
     {
         // Made in Awake so that RT exists before any over-hole material is loaded and bound to it.
         AppManager.MaterialManager = this;
-        RT = new RenderTexture((int)(AppConst.AspectRatio * RenderTextureHedight), RenderTextureHedight, 0, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Linear);
+        RT = new RenderTexture((int)(AppConst.AspectRatio * RenderTextureHeight), RenderTextureHeight, 0, RenderTextureFormat.ARGB32, RenderTextureReadWrite.Linear);
     }
 
     /// <summary>

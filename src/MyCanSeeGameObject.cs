@@ -37,13 +37,13 @@ public class MyCanSeeGameObject : Conditional
         // Searches only when the mask is exactly the single layer named by TargetString.
         if (objectLayerMask.value == 1 << LayerMask.NameToLayer(TargetString.Value))
         {
-            if (GetNeerTargert() == null)
+            if (GetNearTarget() == null)
             {
                 return TaskStatus.Failure;
             }
             // The search runs again here; MinDistance and the remembered object are reset once per
             // tick, above, so it returns the object the first search found.
-            nearestTransform.Value = GetNeerTargert().transform;
+            nearestTransform.Value = GetNearTarget().transform;
             if (nearestTransform.Value.gameObject.activeInHierarchy == false)
             {
                 return TaskStatus.Failure;
@@ -60,7 +60,7 @@ public class MyCanSeeGameObject : Conditional
     /// 返回最小值的GameObject
     /// </summary>
     /// <returns></returns>
-    public GameObject GetNeerTargert()
+    public GameObject GetNearTarget()
     {
         if (Colliders.Length == 0)
         {

@@ -26,7 +26,7 @@ public class NPC
     /// 碰撞到物体的被Layerer层数
     /// </summary>
     public LayerMask objectLayerMask = LayerMask.NameToLayer("Water");
-    public LayerMask eneryLayerMask = LayerMask.NameToLayer("Player16");
+    public LayerMask enemyLayerMask = LayerMask.NameToLayer("Player16");
 
     /// <summary>
     /// 当大于此距离则立即进行跑路的目的地

@@ -18,7 +18,7 @@ public class Patrol : IAIState
     /// <summary>
     /// 威胁玩家 
     /// </summary>
-    List<GamePlayerRole> WarringPlayer = new List<GamePlayerRole>();
+    List<GamePlayerRole> WarningPlayer = new List<GamePlayerRole>();
 
     float RandomVectorPatrolTimer;
 
@@ -44,11 +44,11 @@ public class Patrol : IAIState
         //当自己等级小于或者等于2级的时候开始进食，让玩家有个发育的过程
         if (ac.m_gamePlayerRole.CurLevel >= 2)
         {
-            GetEnery(ac);
+            GetEnemy(ac);
         }
-        // WarringPlayer keeps last frame's contents below level 2, so any rival seen then keeps
+        // WarningPlayer keeps last frame's contents below level 2, so any rival seen then keeps
         // food searching off.
-        if (WarringPlayer.Count == 0)
+        if (WarningPlayer.Count == 0)
         {
             GetFoodPosition(ac);
         }
@@ -169,12 +169,12 @@ public class Patrol : IAIState
     /// <summary>
     /// 获得所有最小范围的NPC(防止在范围内有多个NPC)
     /// </summary>
-    private void GetEnery(AIController ac)
+    private void GetEnemy(AIController ac)
     {
 
 
         //初始化敌人List
-        WarringPlayer.Clear();
+        WarningPlayer.Clear();
 
         float distance;
         bool hasStronger = false;
@@ -185,11 +185,11 @@ public class Patrol : IAIState
             distance = Vector3.Distance(ac.OtherPlayer[i].transform.position, ac.transform.position);
             if ( distance <= ac.m_npc.ViewDistance && ac.OtherPlayer[i].gameObject.activeSelf == true)
             {
-                WarringPlayer.Add(ac.OtherPlayer[i]);
+                WarningPlayer.Add(ac.OtherPlayer[i]);
             }
         }
 
-        if (WarringPlayer.Count == 0)
+        if (WarningPlayer.Count == 0)
         {
             return;
         }
@@ -197,13 +197,13 @@ public class Patrol : IAIState
         
 
         //获得敌人
-        for (int i = 0; i < WarringPlayer.Count; i++)
+        for (int i = 0; i < WarningPlayer.Count; i++)
         {
-            if (WarringPlayer[i].CurLevel > ac.m_gamePlayerRole.CurLevel)
+            if (WarningPlayer[i].CurLevel > ac.m_gamePlayerRole.CurLevel)
             {
                 hasStronger = true;
             }
-            if (WarringPlayer[i].CurLevel < ac.m_gamePlayerRole.CurLevel)
+            if (WarningPlayer[i].CurLevel < ac.m_gamePlayerRole.CurLevel)
             {
                 hasWeaker = true;
             }

@@ -15,7 +15,7 @@ public class Patrol2 : IAIState
     /// <summary>
     /// 威胁玩家 
     /// </summary>
-    List<GamePlayerRole> WarringPlayer = new List<GamePlayerRole>();
+    List<GamePlayerRole> WarningPlayer = new List<GamePlayerRole>();
     /// <summary>
     /// 进食坐标集合，但为规划路线的点递归坐标
     /// </summary>
@@ -43,8 +43,8 @@ public class Patrol2 : IAIState
         FoodColliders = Physics.OverlapSphere(ac.transform.position, ac.m_npc.ViewDistance, 1 << ac.m_npc.objectLayerMask);
 
 
-        // WarringPlayer is never filled in this class, so food searching always runs.
-        if (WarringPlayer.Count == 0)
+        // WarningPlayer is never filled in this class, so food searching always runs.
+        if (WarningPlayer.Count == 0)
         {
             GetFoodPosition(ac);
         }

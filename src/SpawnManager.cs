@@ -19,7 +19,7 @@ public class SpawnManager : MonoBehaviour
     /// <summary>
     /// Target number of active driving cars; spawning pauses at 60.
     /// </summary>
-    int needDiringCarNums = 60;
+    int needDrivingCarNums = 60;
     readonly List<BaseDrivingCar> drivingCars = new List<BaseDrivingCar>(70);
     readonly Queue<BaseDrivingCar> recycleCars = new Queue<BaseDrivingCar>(40);
     float intervalTimerMin = 2f, intervalTimerMax = 4f;
@@ -51,7 +51,7 @@ public class SpawnManager : MonoBehaviour
             if (!isSpawning)
             {
                 // New cars come only from the recycle queue, never from instantiation.
-                if (drivingCars.Count < needDiringCarNums && recycleCars.Count > 0)
+                if (drivingCars.Count < needDrivingCarNums && recycleCars.Count > 0)
                 {
                     isSpawning = true;
                     // Each spawn waits a random 2 to 4 seconds.
