@@ -69,11 +69,12 @@ public class MaterialManager : MonoBehaviour
         }
         // The whole name is matched, so one base name that contains another cannot pick up the
         // wrong cached variant.
-        Material mat = list.Find(f => f.name == normalName + GetMatSuffix(type));
+        string matName = normalName + GetMatSuffix(type);
+        Material mat = list.Find(f => f.name == matName);
         if (mat == null)
         {
             //如果找不到那么加载一个，添加到字典上并返回。
-            mat = Resources.Load("Materials/" + normalName + GetMatSuffix(type)) as Material;
+            mat = Resources.Load("Materials/" + matName) as Material;
             if (mat != null)
             {
                 list.Add(mat);
@@ -87,7 +88,7 @@ public class MaterialManager : MonoBehaviour
             else
             {
                 //便于调试检查错误
-                Debug.LogError("[错误]：can not load  Material:" + normalName + GetMatSuffix(type));
+                Debug.LogError("[错误]：can not load  Material:" + matName);
             }
         }
         return mat;
