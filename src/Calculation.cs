@@ -6,10 +6,6 @@ using UnityEngine;
 public class Calculation
 {
 
-    /// <summary>
-    /// Reset at the start of every call to GetMinDistanceObject.
-    /// </summary>
-    private static float MinDistanceSquare = Mathf.Infinity;//最短距离默认为无限大
     private Calculation() { }
     /// <summary>
     /// 求距离 
@@ -20,7 +16,7 @@ public class Calculation
     public static GameObject GetMinDistanceObject(List<GameObject> CanSeeList, Vector3 Target)
     {
         // An empty list gives null.
-        MinDistanceSquare = Mathf.Infinity;
+        float MinDistanceSquare = Mathf.Infinity;//最短距离默认为无限大
         GameObject MinDistanceGameObject = null;
         foreach (GameObject Buildings in CanSeeList)
         {
